@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// Text indexes numbered from 0 in order; inserting an entry renumbers every later text.
+/// </summary>
+public enum GTEXTIDX
+{
+    T_ERROR = 0, 
+    T_LIMIT_TIME, 
+    T_LIMIT_OVER, 
+    T_LIMIT_NEW, 
+    T_KICKOUT_MSG, 
+	T_KICKOUT_REG,
+	T_KICKOUTUSER_MSG,
+    T_MSG_JACKPOT, 
+    T_W_ALLOPTION, 
+    T_W_TRADITION, 
+    T_W_MISSION, 
+    T_W_ALLANTE, 
+    T_W_ALLNUM, 
+    T_W_FRIENDSM, 
+    T_W_FRIENDREC, 
+    T_W_VERSIONCHECK, 
+	T_W_TUTORIAL, 
+    T_W_ISLOGIN, 
+    T_W_ISLOADING, 
+	T_REG_DEFAULT,
+	T_NOTICE,
+	T_OUT_EXIT,
+	T_OUT_LOGOUT,
+	T_WAIT_CONNECT,
+	T_WAIT_PROCESS,
+	T_ERROR_EMAIL,
+	T_CHKNET_REJOIN,
+	T_CANTJOIN_SVR,
+    T_HTITLEA_1,
+    T_HTITLEA_2,
+    T_HTITLEA_3,
+    T_HTITLEA_4,
+    T_HTITLEA_5,
+    T_HTITLEA_6,
+    T_HTITLEA_7,
+    T_HTITLEA_8,
+	T_HTITLEA_9,
+	T_HTITLEA_10,
+	T_HTITLEA_11,
+ 	T_HELPT_MOVE,
+ 	T_HELPT_BOBAI,
+ 	T_HELPT_MAUBINH,
+  	T_HELPT_CHKINFO,
+	T_W_ROOMNO,
+	T_ZERO_ROOM,
+	T_INVITE_TITLE,
+	T_INVITE_ID,
+	T_INVITE_GOLD,
+	T_INVITE_OK,
+	T_SET_OK,
+	T_CUTTIME_INFO,
+	T_EXIT_INFO,
+	T_SOUND,
+	T_VIBRATION,
+	T_B_START,
+	T_B_OK,
+	/// <summary>
+	/// Marks the number of text entries and is not a text itself.
+	/// </summary>
+	T_MAX
+}

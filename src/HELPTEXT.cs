@@ -1,0 +1,53 @@
+using UnityEngine;
+
+/// <summary>
+/// Help text indexes numbered from 0 in order; the order must match the texts they select.
+/// </summary>
+public enum HELPTEXT
+{
+    HELP_TITLE,
+	HELP_MSG_1,
+	HELP_MSG_2,
+	HELP_MSG_3,
+	HELP_3LH_TITLE,
+	HELP_3MSG_1,
+	HELP_3MSG_2,
+	HELP_3MSG_3,
+	HELP_3MSG_4,
+	HELP_3MSG_5,
+	HELP_3MSG_6,
+	HELP_3MSG_7,
+	HELP_3MSG_8,
+	HELP_3MSG_9,
+	HELP_3MSG_10,
+	HELP_3MSG_11,
+	HELP_3MSG_12,
+  	HELP_4MSG_1,
+  	HELP_4MSG_2,
+ 	HELP_4MSG_3,
+ 	HELP_4MSG_4,
+	HELP_4MSG_5,
+ 	HELP_5LH_TITLE,
+ 	HELP_5LH0A,
+ 	HELP_5LH0B,
+ 	HELP_5LH1A,
+ 	HELP_5LH1B,
+  	HELP_5LH2A,
+  	HELP_5LH2B,
+ 	HELP_5LH3A,
+  	HELP_5LH3B,
+ 	HELP_5LH4A,
+  	HELP_5LH4B,
+  	HELP_5LH5A,
+  	HELP_5LH5B,
+	HELP_6LH1A,
+	HELP_6LH1B,
+	HELP_6LH2A,
+	HELP_6LH2B,
+	HELP_6LH3A,
+	HELP_6LH3B,
+	HELP_6LH4A,
+	HELP_6LH4B,    
+	T_MAX
+   
+}

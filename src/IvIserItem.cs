@@ -1,0 +1,81 @@
+using UnityEngine;
+
+public class IvIserItem : MonoBehaviour
+{
+	public  UISprite		ussLineBar;
+	public  UILabel			ulID, ulGold, ulSilver;
+    public  UISprite        usGMark, usSMark;
+
+	void Awake ()
+	{
+
+	}
+	void Start ()
+	{
+		transform.GetComponent<UIButtonMessage> ().target = SceneMain.Instance.gameObject;
+		// Alpha 0.01 keeps the bar nearly invisible until it is focused.
+		ussLineBar.color = new Color (1,0.5f,0,0.01f);
+	}
+
+    public void SetID(string id)
+	{
+		ulID.text = id;
+	}
+    public  string GetID()
+	{
+		return ulID.text;
+	}
+	public void SetGMarkName (string name)
+	{
+	}
+	/// <summary>
+	/// money is in hundredths: the quotient shows as gold and the remainder as silver. At 10000 or
+	/// more in gold the silver part is hidden.
+	/// </summary>
+	public void SetMoney (long money)
+	{
+        long sName = money / 100;
+        long sCoin = money % 100;
+        if (sName >= 10000)
+        {
+		    ulGold.text = gPTBuffer.GetMoneyString (sName);
+            ulGold.enabled = true;
+            usGMark.enabled = true;
+            ulSilver.enabled = false;
+            usSMark.enabled = false;
+        }
+        else
+        {
+            if (sName > 0)
+            {
+		        ulGold.text = gPTBuffer.GetMoneyString (sName);
+                ulGold.enabled = true;
+                usGMark.enabled = true;
+            }
+            else
+            {
+                ulGold.enabled = false;
+                usGMark.enabled = false;
+            }
+		    ulSilver.text = gPTBuffer.GetMoneyString (sCoin);
+            ulSilver.enabled = true;
+            usSMark.enabled = true;
+        }
+	}
+	/// <summary>
+	/// Only one row stays focused at a time: focusing this row unfocuses the one held in SceneMain.
+	/// </summary>
+	public void SetFocusBlend (bool onOff)
+	{
+		if (onOff)
+		{
+			ussLineBar.color = new Color (1,0.5f,0,0.5f);
+
+			if (SceneMain.Instance.inviteFocusUser != null && SceneMain.Instance.inviteFocusUser != this)
+				SceneMain.Instance.inviteFocusUser.SetFocusBlend(false);
+			SceneMain.Instance.inviteFocusUser = this;
+		}
+		else
+			ussLineBar.color = new Color (1, 0.5f, 0, 0.01f);
+	}
+}
