@@ -1017,7 +1017,7 @@ public class CHECK_JOKBO
 			{
 				if (m_lCoType[i].Count >= 5)
 				{
-					// The royal run seeds the best card with the ace. The loop below can still
+					// The royal run seeds the best card with the ace. The loop below cannot
 					// replace it, because no K..5 top card has nNUM_T above 14.
 					if (_countSameNO((CARD_TYPE)i, CARD_NUMBER.NO_A) > 0 && _countSameNO((CARD_TYPE)i, CARD_NUMBER.NO_K) > 0 && _countSameNO((CARD_TYPE)i, CARD_NUMBER.NO_Q) > 0 && _countSameNO((CARD_TYPE)i, CARD_NUMBER.NO_J) > 0 && _countSameNO((CARD_TYPE)i, CARD_NUMBER.NO_10) > 0)
 					{

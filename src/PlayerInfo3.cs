@@ -653,7 +653,7 @@ public class PlayerInfo3 : MonoBehaviour {
 		else
 			activeMode &=  ~aniTEJokbo;		
 
-		if(gPTBuffer.curLanguage == LANGUAGE.KOREA) {
+		if(gPTBuffer.curLanguage == LANGUAGE.ENGLISH) {
 			mTEJokboAni.spriteName = "TEJokbo0";
 		}
 		else if(spJokbo == 1) {
@@ -774,8 +774,8 @@ public class PlayerInfo3 : MonoBehaviour {
 		if( onOff)  {
 			if( level > 0 && level <= 13)
 				mJokbo.spriteName = "F_JSP"+ (level-1);
-			// Korean overrides the level-based sprite with the jackpot sprite.
-			if( gPTBuffer.curLanguage == LANGUAGE.KOREA) {
+			// English overrides the level-based sprite with the jackpot sprite.
+			if( gPTBuffer.curLanguage == LANGUAGE.ENGLISH) {
 				mJokbo.spriteName = "F_Jackpot";
 			}
 

@@ -38,8 +38,7 @@ public class SOUND : MonoBehaviour
         chSound[ch].maxDistance = 500.0f;
         chSound[ch].panLevel = 1.0f;
         chSound[ch].pitch = 1.0f;
-        // New channels take the current global volume and mute, so channels created later match
-        // earlier settings.
+        // New channels take the current global volume and mute.
         chSound[ch].volume = _fvolume;
 
         chSound[ch].mute = _bmute;
@@ -64,7 +63,10 @@ public class SOUND : MonoBehaviour
         lock (lbookingList)
         {
             if (lbookingList.Count == 0)
+            {
+                bookingTick = 0f;
                 return;
+            }
 
             // Runs first to start every due entry; a second pass removes them, so list removal
             // never shifts the loop that is playing sounds.
@@ -93,8 +95,8 @@ public class SOUND : MonoBehaviour
             }
         }
 
-        // Reset only after a full check, so time keeps building up while the list is empty or
-        // while the 0.1 second threshold has not been reached.
+        // Reset after every check, also when nothing is booked, so a delay counts from about the
+        // time it was booked.
         bookingTick = 0f;
     }
 
@@ -120,11 +122,8 @@ public class SOUND : MonoBehaviour
     float _fvolume = 1.0f;
     public void volume(float fvolume)
     {
-        // Rebuilds the four channels by adding new AudioSource components, and the new ones pick
-        // up the current volume and mute state. Start calls this once with the saved option, where
-        // the stored value is divided by 1000 to give the 0 to 1 range.
-        CreateChannle();
-
+        // Start calls this once with the saved option, where the stored value is divided by 1000
+        // to give the 0 to 1 range.
         _fvolume = fvolume;
 
         for (int i = 0; i < chMax; i++)
@@ -245,9 +244,9 @@ public class SOUND : MonoBehaviour
             int cnt = GetRandomKinds(idx);
             if (cnt > 1)
             {
-                // The integer overload of Random.Range excludes its upper bound, so for cnt = 4
-                // the offset n is 0, 1 or 2; the last variant (offset cnt - 1) is never chosen.
-                int n = UnityEngine.Random.Range(0, cnt - 1);
+                // The integer overload of Random.Range excludes its upper bound, so the offset n
+                // is any of 0 to cnt - 1.
+                int n = UnityEngine.Random.Range(0, cnt);
                 inx += n;
             }
         }

@@ -147,8 +147,7 @@ public class TraceJokbo
 				// Returns 0 when the suit holds an ace, so the ace counts as top (score 14) below.
 				cardNum = (uint)GetTopCardNumOnSaveCmpPat(i);
 				uint cardScore = GetCardScoreFromNum((int)cardNum);
-				// GetCardScore takes a card index, not a rank score; with a 1-based rank score it
-				// lands one rank low, except an ace (rank 14 minus 1 is index 13, score 13).
+				// GetCardScore keeps a rank score 2..14 as it is (14 stays 14), so this is the top score.
 				score = GetCardScore(cardScore)<<8;
 				
 				patNum = (uint)1<<i;

@@ -1,0 +1,61 @@
+// Stand-in for the Unity engine (UnityEngine.Coroutine and the yield instructions): a routine that the
+// frame loop (Engine) resumes once a frame, or when what it waits for (a WWW, an AsyncOperation, the
+// end of the frame) is done.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class YieldInstruction
+	{
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction
+	{
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		readonly IEnumerator routine;
+		object waitFor;
+		int yieldFrame;
+		internal bool done;
+
+		internal Coroutine(IEnumerator routine)
+		{
+			this.routine = routine;
+		}
+
+		internal bool AtEndOfFrame
+		{
+			get { return waitFor is WaitForEndOfFrame; }
+		}
+
+		// Whether what the routine waits for is over, so that it can go on this frame.
+		internal bool Ready
+		{
+			get
+			{
+				if (done)
+					return false;
+				if (waitFor is WWW)
+					return ((WWW)waitFor).isDone;
+				if (waitFor is AsyncOperation)
+					return ((AsyncOperation)waitFor).isDone;
+				return Time.frameCount > yieldFrame || waitFor is WaitForEndOfFrame;
+			}
+		}
+
+		internal void Step()
+		{
+			if (done)
+				return;
+			if (!routine.MoveNext())
+			{
+				done = true;
+				return;
+			}
+			waitFor = routine.Current;
+			yieldFrame = Time.frameCount;
+		}
+	}
+}

@@ -1,0 +1,42 @@
+// Stand-in for the Unity engine (UnityEngine.Vector2): a 2D vector with Unity's operators, in plain C#.
+namespace UnityEngine
+{
+	public struct Vector2
+	{
+		public float x;
+		public float y;
+
+		public Vector2(float x, float y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public float magnitude
+		{
+			get { return (float)System.Math.Sqrt(x * x + y * y); }
+		}
+
+		public static float Distance(Vector2 a, Vector2 b)
+		{
+			return (a - b).magnitude;
+		}
+
+		public static Vector2 operator -(Vector2 a, Vector2 b)
+		{
+			return new Vector2(a.x - b.x, a.y - b.y);
+		}
+
+		public static bool operator ==(Vector2 a, Vector2 b)
+		{
+			Vector2 d = a - b;
+			return d.x * d.x + d.y * d.y < 9.99999944E-11f;
+		}
+
+		public static bool operator !=(Vector2 a, Vector2 b)
+		{
+			return !(a == b);
+		}
+
+	}
+}
