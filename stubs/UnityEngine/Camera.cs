@@ -4,7 +4,6 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 1f;
 
 		// (0,0) is the bottom-left pixel; the screen centre is the camera's position; the screen's

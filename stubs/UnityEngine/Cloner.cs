@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine: the copy that Object.Instantiate makes, done by reflection instead of
 // the engine's serializer. Every GameObject of the tree and each of its components is copied; the
-// public and [SerializeField] fields are copied, and a reference to an object or component inside the
-// copied tree (also inside arrays and lists) is re-pointed at its copy; others are kept.
+// public and [SerializeField] fields of the types the engine serializes (numbers, strings, enums, engine
+// values and objects, arrays and lists of them) are copied, and a reference to an object or component
+// inside the copied tree (also inside arrays and lists) is re-pointed at its copy; others are kept.
+// Other fields keep the values the copy's constructor gave them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,11 +63,22 @@ namespace UnityEngine
 
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsStatic || f.IsInitOnly || f.IsLiteral)
+			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false))
 				return false;
-			if (f.IsDefined(typeof(NonSerializedAttribute), false))
-				return false;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializedType(f.FieldType, true);
+		}
+
+		static bool SerializedType(Type t, bool allowList)
+		{
+			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t))
+				return true;
+			if (t.IsValueType && t.Assembly == typeof(Object).Assembly)
+				return true;
+			if (allowList && t.IsArray && t.GetArrayRank() == 1)
+				return SerializedType(t.GetElementType(), false);
+			if (allowList && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				return SerializedType(t.GetGenericArguments()[0], false);
+			return false;
 		}
 
 		static void CopyFields(object from, object to, Dictionary<Object, Object> map)

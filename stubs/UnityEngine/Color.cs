@@ -17,16 +17,5 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-		public static bool operator ==(Color a, Color b)
-		{
-			return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
-		}
-
-		public static bool operator !=(Color a, Color b)
-		{
-			return !(a == b);
-		}
-
 	}
 }

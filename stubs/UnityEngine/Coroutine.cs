@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Coroutine and the yield instructions): a routine that the
-// frame loop (Engine) resumes once a frame, or when what it waits for (a WWW, an AsyncOperation, the
-// end of the frame) is done.
+// frame loop (Engine) resumes in a later frame, once what it waits for (a WWW, an AsyncOperation) is
+// done, or at the end of the same frame for WaitForEndOfFrame.
 using System.Collections;
 
 namespace UnityEngine
@@ -37,11 +37,15 @@ namespace UnityEngine
 			{
 				if (done)
 					return false;
+				if (waitFor is WaitForEndOfFrame)
+					return true;
+				if (Time.frameCount == yieldFrame)
+					return false;
 				if (waitFor is WWW)
 					return ((WWW)waitFor).isDone;
 				if (waitFor is AsyncOperation)
 					return ((AsyncOperation)waitFor).isDone;
-				return Time.frameCount > yieldFrame || waitFor is WaitForEndOfFrame;
+				return true;
 			}
 		}
 

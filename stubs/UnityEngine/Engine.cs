@@ -180,6 +180,7 @@ namespace UnityEngine
 			Time.realtimeSinceStartup = 0f;
 			Time.frameCount = 0;
 			Input.Reset();
+			Screen.Reset();
 			PlayerPrefs.DeleteAll();
 			Application.Reset();
 			Handheld.vibrateCount = 0;

@@ -235,8 +235,22 @@ namespace UnityEngine
 	static class Messages
 	{
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		static readonly Dictionary<(Type, string, int), MethodInfo> found = new Dictionary<(Type, string, int), MethodInfo>();
 
-		internal static MethodInfo Find(Type type, string name, int argCount)
+		// The most derived method of that name taking argCount parameters, else one taking the other
+		// count (0 or 1); cached by type.
+		static MethodInfo Find(Type type, string name, int argCount)
+		{
+			MethodInfo m;
+			if (!found.TryGetValue((type, name, argCount), out m))
+			{
+				m = Search(type, name, argCount);
+				found[(type, name, argCount)] = m;
+			}
+			return m;
+		}
+
+		static MethodInfo Search(Type type, string name, int argCount)
 		{
 			MethodInfo other = null;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)

@@ -15,6 +15,5 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
-
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, TextAsset): loads from the Resources folder
 // beside the program instead of the packed assets: a .txt file as a TextAsset, a .wav file as an
-// AudioClip; null when there is no such file.
+// AudioClip, a .png file as a Texture2D (not decoded); null when there is no such file.
 using System;
 using System.IO;
 
@@ -34,6 +34,12 @@ namespace UnityEngine
 				AudioClip clip = new AudioClip();
 				clip.name = name;
 				return clip;
+			}
+			if (systemTypeInstance.IsAssignableFrom(typeof(Texture2D)) && File.Exists(file + ".png"))
+			{
+				Texture2D tex = Texture2D.FromImage(File.ReadAllBytes(file + ".png"));
+				tex.name = name;
+				return tex;
 			}
 			return null;
 		}

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Texture, Texture2D, TextureFormat): a picture's size and
-// bytes in memory. There is no renderer, so pixels read from the screen are blank; EncodeToPNG writes
+// Stand-in for the Unity engine (UnityEngine.Texture, Texture2D, TextureFormat): only a picture's size
+// is kept. There is no renderer, so pixels read from the screen are blank; EncodeToPNG writes
 // them as a real PNG file.
 using System;
 using System.IO;
@@ -20,8 +20,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		internal byte[] imageBytes;
-
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width;
@@ -32,7 +30,6 @@ namespace UnityEngine
 		internal static Texture2D FromImage(byte[] bytes)
 		{
 			Texture2D t = new Texture2D(8, 8, TextureFormat.RGB24, false);
-			t.imageBytes = bytes;
 			if (bytes.Length >= 24 && bytes[1] == (byte)'P' && bytes[2] == (byte)'N' && bytes[3] == (byte)'G')
 			{
 				t.width = BigEndian(bytes, 16);

@@ -26,17 +26,5 @@ namespace UnityEngine
 		{
 			return new Vector2(a.x - b.x, a.y - b.y);
 		}
-
-		public static bool operator ==(Vector2 a, Vector2 b)
-		{
-			Vector2 d = a - b;
-			return d.x * d.x + d.y * d.y < 9.99999944E-11f;
-		}
-
-		public static bool operator !=(Vector2 a, Vector2 b)
-		{
-			return !(a == b);
-		}
-
 	}
 }

@@ -49,22 +49,26 @@ namespace UnityEngine
 		// A GET of the url.
 		public WWW(string url)
 		{
-			task = Send(new HttpRequestMessage(HttpMethod.Get, url));
+			task = Send(() => new HttpRequestMessage(HttpMethod.Get, url));
 		}
 
 		// A POST of the form to the url.
 		public WWW(string url, WWWForm form)
 		{
-			HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
-			request.Content = form == null ? new ByteArrayContent(new byte[0]) : form.ToContent();
-			task = Send(request);
+			task = Send(() =>
+			{
+				HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
+				request.Content = form == null ? new ByteArrayContent(new byte[0]) : form.ToContent();
+				return request;
+			});
 		}
 
-		async Task Send(HttpRequestMessage request)
+		// A url that is not an address ends in an error, as a failed request does.
+		async Task Send(System.Func<HttpRequestMessage> makeRequest)
 		{
 			try
 			{
-				using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
+				using (HttpResponseMessage response = await client.SendAsync(makeRequest()).ConfigureAwait(false))
 				{
 					body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
 					if (!response.IsSuccessStatusCode)
