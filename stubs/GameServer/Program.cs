@@ -28,6 +28,7 @@ static class Program
 			return 2;
 		}
 
+		Directory.CreateDirectory(folder);
 		TcpListener tcp = new TcpListener(IPAddress.Loopback, port);
 		tcp.Start();
 		HttpListener web = new HttpListener();
