@@ -78,8 +78,15 @@ public static class Scene
 	// names moved into it.
 	static readonly string[] Inside = {
 		"DrarezaGameMain/mRuleCheck m_RuleSet", "DrarezaGameMain/panSetOKBtn mBtnSetOK",
-		"Panel_Help/upMain uc ub upB ul", "PANHelp/uPage0 ulPG1 us", "PANHelp/uPage1 ulPG2",
-		"PANHelp/uPage2 ulPG3", "PANHelp/uPage3 ulPG4", "PANHelp/uPage4 ulPG5", "PANHelp/uPage5 ulPG6",
+		"Panel_Help/upMain uc ub upB ul", "Panel_Help/upMain/upBox upBoxGnd upBoxTitle upBoxSym",
+		"PANHelp/uPage0 ulPG1 us", "PANHelp/uPage1 ulPG2", "PANHelp/uPage2 ulPG3", "PANHelp/uPage3 ulPG4",
+		"PANHelp/uPage4 ulPG5", "PANHelp/uPage5 ulPG6",
+	};
+
+	// Places the scripts start from: the menu bar closed (off to the right), the help demo's cards.
+	static readonly string[] Places = {
+		"Panel_Menu/_objBar 300 0", "PANHelp/uPage0/usMove1_B 100 0", "PANHelp/uPage0/usMove2_A 0 -100",
+		"PANHelp/uPage0/usMove2_B 100 -100",
 	};
 
 	// NGUI sizes a widget's box collider to the widget; the card's size changes with its sprite.
@@ -127,6 +134,13 @@ public static class Scene
 		foreach (LBtEmo emo in Root.transform.FindChild("Panel_Chat").GetComponent<Panel_Chat>().btEmo)
 			Message(emo.gameObject, "OnEmoticon");
 		Message(Prefab("pfIvUser"), "OnInviteUser");
+		// the help's hand-kind titles open their boxes; the page numbers are page buttons
+		for (int i = 0; i < 11; i++)
+			Message(Root.transform.FindChild("Panel_Help/ulKindA" + i).gameObject, "OnA_" + i);
+		for (int i = 0; i < 3; i++)
+			Message(Root.transform.FindChild("DLGGuide/uPageNum" + i).gameObject, "OnPage" + (i + 1));
+		for (int i = 0; i < 6; i++)
+			Message(Root.transform.FindChild("PANHelp/uPageNum" + i).gameObject, "OnPage" + (i + 1));
 		foreach (string line in Inside)
 		{
 			string[] part = line.Split(' ');
@@ -142,6 +156,11 @@ public static class Scene
 					}
 				}
 			}
+		}
+		foreach (string line in Places)
+		{
+			string[] part = line.Split(' ');
+			Root.transform.FindChild(part[0]).localPosition = new Vector3(int.Parse(part[1]), int.Parse(part[2]), 0f);
 		}
 		Root.SetActive(true);
 	}

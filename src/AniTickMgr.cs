@@ -11,10 +11,10 @@ public class AniTickMgr : MonoBehaviour
 {
 	public static AniTickMgr Instance;
 
-	// frame counts of the direction-named animations: directions as clock hours
+	// frame counts under direction names: PlayerInfo0 passes them where PlayerInfo1..3 pass 12
 	public enum aniDirectMode
 	{
-		aniD_Right	= 3,
+		aniD_Right	= 12,
 		aniD_Up		= 12
 	}
 

@@ -190,6 +190,9 @@ public class DrarezaGameMain : MonoBehaviour
 				}
 				mSprTurnLevel.MakePixelPerfect();
 			}
+			// start the grow-in that Update drives
+			actTLScale = 0;
+			activeMode |= activeTurnLevel;
 		} else {
 			// Hiding also stops the grow-in animation that is driven from Update.
 			activeMode &= ~activeTurnLevel;
@@ -243,6 +246,9 @@ public class DrarezaGameMain : MonoBehaviour
 	// auto button
 	public void EnableAutoButton(bool onOff)
 	{
+		if (mBtnAuto != null) {
+			mBtnAuto.gameObject.SetActive(onOff);
+		}
 	}
 
 	// rule checker

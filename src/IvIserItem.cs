@@ -27,6 +27,7 @@ public class IvIserItem : MonoBehaviour
 	}
 	public void SetGMarkName (string name)
 	{
+		usGMark.spriteName = name;
 	}
 	/// <summary>
 	/// money is in hundredths: the quotient shows as gold and the remainder as silver. At 10000 or

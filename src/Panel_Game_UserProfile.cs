@@ -320,9 +320,9 @@ public class Panel_Game_UserProfile : MonoBehaviour
 
         //message
         LogicHelper.SetXtoLocalPosition(ubMessage.transform, orgMessagePos[0]);
-        // Your own profile is detected by comparing your id with the profile's nickname; it hides
+        // Your own profile is detected by comparing your id with the profile's id; it hides
         // both add-friend and message.
-        if(gPTBuffer.stMyInfo.szId.Equals(stUSERINFO.stPROFILE.szNICK))
+        if(gPTBuffer.stMyInfo.szId.Equals(stUSERINFO.stPROFILE.szID))
         {
             EnableButton_AddFriend(false);
             EnableButton_Message(false);

@@ -574,9 +574,9 @@ public class PlayerInfo2 : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// A spJokbo of 0 hides the special label. Any other value follows onOff. The English sprite is
-	/// set only for 1, 3, 5 and 13. Other values keep the current name, which UpdateAniEJokbo then
-	/// re-suffixes.
+	/// A spJokbo of 0 hides the special label. Any other value follows onOff. English uses one plain
+	/// sprite; otherwise a sprite is set only for 1, 3, 5 and 13. Other values keep the current
+	/// name, which UpdateAniEJokbo then re-suffixes.
 	/// </summary>
 	public void EnableAniEJokbo(bool onOff, int spJokbo)
 	{
@@ -593,7 +593,7 @@ public class PlayerInfo2 : MonoBehaviour
 		}else{
 			activeMode = activeMode&(~aniTEJokbo);
 		}
-        if(gPTBuffer.curLanguage == LANGUAGE.INDONESIA)
+        if(gPTBuffer.curLanguage == LANGUAGE.ENGLISH)
 		  mTEJokboAni.spriteName = "TEJokbo0";		//active low
 		else if(spJokbo == 1) mTEJokboAni.spriteName = "TEJokbo_0_0";		//active low
 		else if(spJokbo == 3) mTEJokboAni.spriteName = "TEJokbo_2_0";		//active low
@@ -677,7 +677,7 @@ public class PlayerInfo2 : MonoBehaviour
 		if (mRuleOut.enabled) onOff = false;
 		if(onOff)
 		{
-			if(level >=0 || level <= 9) mJokbo.spriteName = "JB" + level.ToString();
+			if(level >=0 && level <= 9) mJokbo.spriteName = "JB" + level.ToString();
 			mJokbo.width = 180;
 			mJokbo.height = 28;
 		}
@@ -697,8 +697,8 @@ public class PlayerInfo2 : MonoBehaviour
 		if(onOff)
 		{
 			// The sprite suffix is level-1, so level 1 maps to F_JSP0.
-			if(level >0 || level <= 13) mJokbo.spriteName = "F_JSP" + (level-1).ToString();
-			if(gPTBuffer.curLanguage == LANGUAGE.INDONESIA)
+			if(level >0 && level <= 13) mJokbo.spriteName = "F_JSP" + (level-1).ToString();
+			if(gPTBuffer.curLanguage == LANGUAGE.ENGLISH)
 				mJokbo.spriteName = "F_Jackpot";
 			mJokbo.width = 180;
 			mJokbo.height = 28;

@@ -73,16 +73,15 @@ public class TimerMgr0 : MonoBehaviour
 		{
 			if (bFirstPause)
 			{
-				// Wall-clock seconds mod 60, so a pause longer than a minute, or one that crosses
-				// a minute mark, gives a wrong or negative time.
-				fPauseTime = Time.realtimeSinceStartup % 60 - fPauseTime;
+				// the wall-clock time the pause took, added to the count
+				fPauseTime = Time.realtimeSinceStartup - fPauseTime;
 				curTime += fPauseTime;
 				bApplicationPause = false;       
 			    bFirstPause = false;
 			}
 			else
 			{
-				fPauseTime = Time.realtimeSinceStartup % 60 ;
+				fPauseTime = Time.realtimeSinceStartup;
 				bFirstPause = true;
 			}
 		}

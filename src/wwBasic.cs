@@ -95,7 +95,9 @@ public class wwBasic : MonoBehaviour
 		if(sURL.Length > 0)
 			urlDown = sURL;
 		
-		SyncDown();
+		// Calling SyncDown alone only built its iterator: it is run here, blocking until wwwDown is done.
+		for (IEnumerator run = SyncDown(); run.MoveNext(); )
+			System.Threading.SpinWait.SpinUntil(() => wwwDown.isDone);
 		
         if (wwwDown.error != null)
 			return false;
@@ -172,7 +174,9 @@ public class wwBasic : MonoBehaviour
 		if(sURL.Length > 0)
 			urlUp = sURL;
 		
-		SyncUp();
+		// Calling SyncUp alone only built its iterator: it is run here, blocking until wwwUp is done.
+		for (IEnumerator run = SyncUp(); run.MoveNext(); )
+			System.Threading.SpinWait.SpinUntil(() => wwwUp.isDone);
 		
         if (wwwUp.error != null)
 			return false;

@@ -51,8 +51,9 @@ namespace UnityEngine
 
 		public static void Frame(float deltaTime)
 		{
-			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
+			// a long frame (as after a pause) moves the game's time by at most Unity's maximumDeltaTime
+			Time.deltaTime = System.Math.Min(deltaTime, 1f / 3f);
+			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += deltaTime;
 			Time.frameCount++;
 
