@@ -508,8 +508,8 @@ public class cCard : MonoBehaviour
 		{
 			stepX = orgPosX - sx;
 			stepY = orgPosY - sy;
-			curPosX = stepX;
-			curPosY = stepY;
+			curPosX = orgPosX;
+			curPosY = orgPosY;
 		}
 		else
 		{

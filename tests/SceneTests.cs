@@ -65,6 +65,23 @@ public class SceneTests
 		Assert.Contains("UI Root/RoomInfo/ulBtnSetOK \"" + GTEXT.get(GTEXTIDX.T_SET_OK) + "\"", Scene.Shown());
 	}
 
+	// With no game-start reply the whole deal is done in one frame: no card is left on its way.
+	[Fact]
+	public void DealWithoutAGameStartPutsTheCardsInPlace()
+	{
+		Scene.Build();
+		Scene.Run(0.5f);
+		for (int i = 0; i < 52; i++)
+			CardMgr.Instance.SetPlayerCards(i / 13, i % 13, i + 1);
+		CardMgr.Instance.EnableCardsDeal();
+		Scene.Run(0.5f);
+
+		Vector3 other = Card("upCardTable", 10).transform.localPosition;
+		Vector3 mine = Card("upCardMainTable", 0).transform.localPosition;
+		Assert.Equal((-300f, 250f), (other.x, other.y));
+		Assert.Equal((17f, -208f), (mine.x, mine.y));
+	}
+
 	[Fact]
 	public void DealShowsTheLocalFacesAndTheOthersBacks()
 	{
