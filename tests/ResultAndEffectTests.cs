@@ -12,18 +12,8 @@ public class ResultAndEffectTests
 	// it, and run until the deal is over and the cards are in place.
 	static void Deal()
 	{
-		Scene.Build();
-		Scene.Run(0.5f);
-		for (int i = 0; i < 13; i++)
-		{
-			CardMgr.Instance.SetPlayerCards(0, i, Straight[i]);
-			for (int seat = 1; seat < 4; seat++)
-				CardMgr.Instance.SetPlayerCards(seat, i, 729);
-		}
-		SceneMain.Instance._r_gameStart = new R_CARDINFO(new[] { new ByteBuffer(new byte[4]) });
-		CardMgr.Instance.EnableCardsDeal();
-		Scene.Run(3f);
-		Assert.True(DrarezaGameMain.Instance.mBtnSetOK.gameObject.activeSelf, "CardsDealEnd");
+		SceneTests.Deal(Straight);
+		Scene.Run(2f);
 	}
 
 	static Transform Find(string path)

@@ -16,11 +16,10 @@ public class SceneTests
 
 	// The scene built and started, then the hand dealt to seat 0 (the others' cards hidden) as a game
 	// start deals it, run until the deal is over and the cards are back in place.
-	static void Deal(string cards)
+	internal static void Deal(int[] hand, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
 	{
-		Scene.Build();
+		Scene.Build(platform);
 		Scene.Run(0.5f);
-		int[] hand = Hand(cards);
 		for (int i = 0; i < 13; i++)
 		{
 			CardMgr.Instance.SetPlayerCards(0, i, hand[i]);
@@ -85,7 +84,7 @@ public class SceneTests
 	[Fact]
 	public void DealShowsTheLocalFacesAndTheOthersBacks()
 	{
-		Deal(Ordered);
+		Deal(Hand(Ordered));
 		Scene.Run(0.5f);
 
 		int[] hand = Hand(Ordered);
@@ -100,7 +99,7 @@ public class SceneTests
 	[Fact]
 	public void TwoClicksSwapCardsAndABrokenOrderIsMarked()
 	{
-		Deal(Ordered);
+		Deal(Hand(Ordered));
 		Scene.Run(0.5f);
 
 		Scene.Click(Centre(0) + visible);
@@ -118,7 +117,7 @@ public class SceneTests
 	[Fact]
 	public void ADragSwapsCardsAndAMendedOrderIsMarked()
 	{
-		Deal(Broken);
+		Deal(Hand(Broken));
 		Scene.Run(0.5f);
 		Assert.True(PlayerInfo0.Instance.mRuleOut.enabled);
 
@@ -138,7 +137,7 @@ public class SceneTests
 	[Fact]
 	public void AThirteenCardStraightLightsItsCards()
 	{
-		Deal("9D TC JH QS KD 4C 5H 6S 7D 8C AS 2D 3C");
+		Deal(Hand("9D TC JH QS KD 4C 5H 6S 7D 8C AS 2D 3C"));
 
 		for (int i = 0; i < 13; i++)
 			Assert.Equal(new Color(0.7f, 0.8f, 1f, 1f), Card("upCardMainTable", i).color);

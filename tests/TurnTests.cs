@@ -7,19 +7,7 @@ public class TurnTests
 	// set-OK button is up (after the wall screen's fade in the extended layout).
 	static void Deal(RuntimePlatform platform)
 	{
-		Scene.Build(platform);
-		Scene.Run(0.5f);
-		for (int i = 0; i < 13; i++)
-		{
-			CardMgr.Instance.SetPlayerCards(0, i, i + 1);
-			for (int seat = 1; seat < 4; seat++)
-				CardMgr.Instance.SetPlayerCards(seat, i, 729);
-		}
-		SceneMain.Instance._r_gameStart = new R_CARDINFO(new[] { new ByteBuffer(new byte[4]) });
-		CardMgr.Instance.EnableCardsDeal();
-		for (int i = 0; i < 300 && !DrarezaGameMain.Instance.mBtnSetOK.gameObject.activeSelf; i++)
-			Scene.Frame();
-		Assert.True(DrarezaGameMain.Instance.mBtnSetOK.gameObject.activeSelf, "CardsDealEnd");
+		SceneTests.Deal(new[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 }, platform);
 	}
 
 	static Vector3 At(Component c)
