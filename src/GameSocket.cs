@@ -1,10 +1,14 @@
 using System;
 using System.Buffers.Binary;
+using System.Collections.Concurrent;
+using System.IO;
 using System.Net.Sockets;
+using System.Threading;
 
 /// <summary>
 /// The connection to the game server. Each packet goes out as one frame: int32 payload length,
-/// int32 packet id, then the payload, little-endian.
+/// int32 packet id, then the payload, little-endian. The server's frames, framed the same way, are
+/// read on a thread of their own and taken by ReadPacket, so no frame of the scene waits for them.
 /// </summary>
 public static class GameSocket
 {
@@ -13,6 +17,7 @@ public static class GameSocket
 	public static bool m_bfaileMsg;		// the connection could not be made: a failure message is due
 
 	static TcpClient s_client;
+	static readonly ConcurrentQueue<(int, byte[])> s_received = new ConcurrentQueue<(int, byte[])>();
 
 	/// <summary>
 	/// Connects to the server at the address the start passes on; false (and m_bfaileMsg set)
@@ -26,6 +31,9 @@ public static class GameSocket
 			s_client = new TcpClient();
 			s_client.NoDelay = true;
 			s_client.Connect(szHost, nPort);
+			s_received.Clear();
+			TcpClient client = s_client;
+			new Thread(() => ReadFrames(client)) { IsBackground = true }.Start();
 			return true;
 		}
 		catch (SocketException)
@@ -56,6 +64,42 @@ public static class GameSocket
 			End();
 			m_bdisMessage = true;
 		}
+	}
+
+	// Queues each frame the server sends until the connection ends; one the server closed (not End)
+	// sets m_bdisMessage.
+	static void ReadFrames(TcpClient client)
+	{
+		byte[] head = new byte[8];
+		try
+		{
+			Stream stream = client.GetStream();
+			while (true)
+			{
+				stream.ReadExactly(head);
+				byte[] payload = new byte[BinaryPrimitives.ReadInt32LittleEndian(head)];
+				stream.ReadExactly(payload);
+				if (client == s_client)
+					s_received.Enqueue((BinaryPrimitives.ReadInt32LittleEndian(head.AsSpan(4)), payload));
+			}
+		}
+		catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is InvalidOperationException)
+		{
+			if (client == s_client)
+				m_bdisMessage = true;
+		}
+	}
+
+	/// <summary>
+	/// The next received frame, its payload ready for the R_ classes; false when none is waiting.
+	/// </summary>
+	public static bool ReadPacket(out int nId, out ByteBuffer[] bBuffer)
+	{
+		(int, byte[]) frame;
+		bool bRead = s_received.TryDequeue(out frame);
+		nId = frame.Item1;
+		bBuffer = bRead ? new[] { new ByteBuffer(frame.Item2) } : null;
+		return bRead;
 	}
 
 	public static void End()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game scene's own script: the making of the hand after the deal, its time-out and sending,
+/// The game scene's own script: the game start read from the server, the making of the hand after the deal, its time-out and sending,
 /// the exit, the vibration setting, and the requests the panels send to the server.
 /// </summary>
 public class SceneMain : MonoBehaviour
@@ -27,6 +27,22 @@ public class SceneMain : MonoBehaviour
 		// phones make the hand on the large cards
 		extendModeMake = Application.platform == RuntimePlatform.Android
 			|| Application.platform == RuntimePlatform.IPhonePlayer;
+	}
+
+	// the server's frames, each frame of the scene: 1550 (card info) is the game start, the 13 cards
+	// of each seat in slot order, seat 0 the local player's; the deal starts
+	void Update()
+	{
+		int nId;
+		ByteBuffer[] bBuffer;
+		while (GameSocket.ReadPacket(out nId, out bBuffer)) {
+			if (nId != 1550)
+				continue;
+			_r_gameStart = new R_CARDINFO(bBuffer);
+			for (int i = 0; i < _r_gameStart.lCARD.Count; i++)
+				CardMgr.Instance.SetPlayerCards(i / 13, i % 13, _r_gameStart.lCARD[i].nCARD);
+			CardMgr.Instance.EnableCardsDealay();
+		}
 	}
 
 	//----- the making of the hand

@@ -1,5 +1,5 @@
 /// <summary>
-/// One card of a card list (S_CARDINFO, R_CARDINFO): its code, 1..52 or 53 face down, as a byte.
+/// One card of a card list (S_CARDINFO, R_CARDINFO): its code, 1..52, or 729 hidden, as a Long.
 /// The list's order is the slot order.
 /// </summary>
 public class stCARDINFO {
@@ -10,11 +10,11 @@ public class stCARDINFO {
 	}
 	public void set(ByteBuffer[] bBuffer)
 	{
-		this.nCARD = PKMAKER.get_Byte(bBuffer);
+		this.nCARD = PKMAKER.get_Long(bBuffer);
 	}
 	public void get(ByteBuffer bBuffer)
 	{
-		PKMAKER.make_Byte(bBuffer, this.nCARD);
+		PKMAKER.make_Long(bBuffer, this.nCARD);
 	}
 	public void clear()
 	{

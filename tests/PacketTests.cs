@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 public class PacketTests : IDisposable
@@ -132,6 +133,18 @@ public class PacketTests : IDisposable
 		Assert.Equal(first, BitConverter.ToInt32(ReadFrame().payload, 0));
 		Assert.Equal(first + 1, BitConverter.ToInt32(ReadFrame().payload, 0));
 		Assert.Equal(first + 2, GameSocket.__IDX);
+	}
+
+	[Fact]
+	public void AConnectionTheServerClosedIsLost()
+	{
+		GameSocket.m_bdisMessage = false;
+		server.Dispose();
+		for (int i = 0; i < 200 && !GameSocket.m_bdisMessage; i++)
+			Thread.Sleep(10);
+
+		Assert.True(GameSocket.m_bdisMessage);
+		GameSocket.m_bdisMessage = false;
 	}
 
 	[Fact]

@@ -1,4 +1,8 @@
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -14,20 +18,31 @@ public class SceneTests
 	const string Ordered = "5D 6C 7S 8D 9C KH KS 8H 4C 2S QD JS 3H";	// straight, pair, high card
 	const string Broken = "QD 6C 7S 8D 9C KH KS 8H 4C 2S 5D JS 3H";		// its 5D and QD swapped
 
-	// The scene built and started, then the hand dealt to seat 0 (the others' cards hidden) as a game
-	// start deals it, run until the deal is over and the cards are back in place.
+	// The scene built and started, then a game start (a 1550 frame: the hand for seat 0, the others'
+	// cards hidden) sent by a server of the test's own on 127.0.0.1, run until the deal is over and
+	// the cards are back in place.
 	internal static void Deal(int[] hand, RuntimePlatform platform = RuntimePlatform.WindowsPlayer)
 	{
 		Scene.Build(platform);
 		Scene.Run(0.5f);
-		for (int i = 0; i < 13; i++)
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		Assert.True(GameSocket.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
+		using (TcpClient server = listener.AcceptTcpClient())
 		{
-			CardMgr.Instance.SetPlayerCards(0, i, hand[i]);
-			for (int seat = 1; seat < 4; seat++)
-				CardMgr.Instance.SetPlayerCards(seat, i, 729);
+			BinaryWriter w = new BinaryWriter(server.GetStream());
+			w.Write(4 + 52 * 4);
+			w.Write(1550);
+			w.Write(52);
+			foreach (int card in hand.Concat(Enumerable.Repeat(729, 39)))
+				w.Write(card);
 		}
-		SceneMain.Instance._r_gameStart = new R_CARDINFO(new[] { new ByteBuffer(new byte[4]) });
-		CardMgr.Instance.EnableCardsDeal();
+		listener.Stop();
+		for (int i = 0; i < 300 && SceneMain.Instance._r_gameStart == null; i++)
+		{
+			Thread.Sleep(10);
+			Scene.Frame();
+		}
 		for (int i = 0; i < 300 && !DrarezaGameMain.Instance.mBtnSetOK.gameObject.activeSelf; i++)
 			Scene.Frame();
 		Assert.True(DrarezaGameMain.Instance.mBtnSetOK.gameObject.activeSelf, "CardsDealEnd");

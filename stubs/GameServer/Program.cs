@@ -1,6 +1,8 @@
-// Stand-in for the game server and its photo/file host: prints each packet the client sends
-// (frame: int32 payload length, int32 packet id, payload; little-endian) and serves and stores
-// files over HTTP. It decides nothing of the game.
+// Stand-in for the game server and its photo/file host: deals each client that connects a game start
+// as a server does (one 1550 frame: a count of 52, then the client's 13 cards from a shuffled deck
+// and 729, the hidden card, for each card of the three other seats, each an int32), prints each
+// packet the client sends (frame: int32 payload length, int32 packet id, payload; little-endian) and
+// serves and stores files over HTTP. It decides nothing else of the game.
 // Usage: GameServer --port N --http M <folder>   (listens on 127.0.0.1)
 using System;
 using System.Buffers.Binary;
@@ -50,6 +52,7 @@ static class Program
 		using (client)
 		{
 			Stream s = client.GetStream();
+			s.Write(GameStart());
 			byte[] head = new byte[8];
 			while (ReadAll(s, head))
 			{
@@ -62,6 +65,22 @@ static class Program
 			}
 		}
 		Console.WriteLine("client closed");
+	}
+
+	static byte[] GameStart()
+	{
+		int[] deck = new int[52];
+		for (int i = 0; i < 52; i++)
+			deck[i] = i + 1;
+		Random.Shared.Shuffle(deck);
+		byte[] frame = new byte[8 + 4 + 52 * 4];
+		BinaryPrimitives.WriteInt32LittleEndian(frame, frame.Length - 8);
+		BinaryPrimitives.WriteInt32LittleEndian(frame.AsSpan(4), 1550);
+		BinaryPrimitives.WriteInt32LittleEndian(frame.AsSpan(8), 52);
+		for (int i = 0; i < 52; i++)
+			BinaryPrimitives.WriteInt32LittleEndian(frame.AsSpan(12 + i * 4), i < 13 ? deck[i] : 729);
+		Console.WriteLine("dealt " + string.Join(" ", deck[..13]));
+		return frame;
 	}
 
 	static bool ReadAll(Stream s, byte[] buf)
