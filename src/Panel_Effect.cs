@@ -36,7 +36,9 @@ public class Panel_Effect : MonoBehaviour {
 	private float	frameTick = 0;
 
 	/// <summary>
-	/// Pool of 752 slots. Only the first 40 are created in Awake and the rest stay null.
+	/// Pool of 752 slots: the 40 stars, made in Awake on the low panel; 150 a player from 40 (pokjuk
+	/// 50, nstar 30, efond 50, fire 20) on the mid panel; the jackpot's 60 coins from 640 and 13 boom
+	/// cells a player from 700 on the high panel. A run is made when it is first turned on.
 	/// </summary>
 	private GameObject[] objStars = new GameObject[40 + 600 + 60 +52];
 	private CellStar[] cStars = new CellStar[40 + 600 + 60 +52];
@@ -130,35 +132,111 @@ public class Panel_Effect : MonoBehaviour {
 		}
 	}
 
+	// The run's cells, made when first turned on; false while there is none to turn off.
+	private bool ReadyRun(int inx, int cnt, bool onOff, bool high) {
+		if(objStars[inx] != null) return true;
+		if(!onOff) return false;
+		if(high) CreatePrefabHigh(inx, cnt);
+		else CreatePrefabMid(inx, cnt);
+		return true;
+	}
+
 	public void EnablePokjuk(int player, bool onOff) {
 		float bx, by, width;
 		bool	big;
 		int inx, cnt;
+		if(player < 0 || player >3) return;
+		bx = upPlayerPos[player].transform.localPosition.x;
+		by = upPlayerPos[player].transform.localPosition.y;
+		big = (player == 0);
+		width = big ? 300f : 150f;
+		inx = 40 + player*150;
+		cnt = 50;
+		if(!ReadyRun(inx, cnt, onOff, false)) return;
+		for(int i=0; i<cnt; i++) {
+			cStars[inx + i].EnablePokjuk(onOff, bx + Random.Range(0f, width) - width/2, by, big);
+		}
 	}
 	
 	public void EnableNStar(int player, bool onOff) {
 		float bx, by;
 		int inx, cnt;
+		if(player < 0 || player >3) return;
+		bx = upPlayerPos[player].transform.localPosition.x;
+		by = upPlayerPos[player].transform.localPosition.y;
+		inx = 40 + player*150 + 50;
+		cnt = 30;
+		if(!ReadyRun(inx, cnt, onOff, false)) return;
+		for(int i=0; i<cnt; i++) {
+			cStars[inx + i].EnableNStar(onOff, bx, by);
+		}
 	}
 	
+	// The coins fall over the table; the jackpot ends 4 s after it is turned on (Update).
 	public void EnableJackpot(bool onOff) {
 		int inx;
+		inx = 40 + 600;
+		if(uJackpot != null) uJackpot.enabled = onOff;
+		frameTick = 0;
+		if(onOff) activeMode |= aniJackpot;
+		else activeMode &= ~aniJackpot;
+		if(!ReadyRun(inx, 60, onOff, true)) return;
+		for(int i=0; i<60; i++) {
+			cStars[inx + i].EnableCoin(onOff, Random.Range(0f, 300f), 250f);
+		}
 	}
 
 	public void EnableEFond(int player, bool onOff) {
 		float bx, by, width;
 		bool	big;
 		int inx, cnt;
+		if(player < 0 || player >3) return;
+		bx = upPlayerPos[player].transform.localPosition.x;
+		by = upPlayerPos[player].transform.localPosition.y;
+		big = (player == 0);
+		width = big ? 150f : 100f;
+		inx = 40 + player*150 + 80;
+		cnt = 50;
+		if(!ReadyRun(inx, cnt, onOff, false)) return;
+		for(int i=0; i<cnt; i++) {
+			cStars[inx + i].EnableEFond(onOff, bx, by, width, big);
+		}
 	}
 
 	public void EnableFire(int player, bool onOff) {
 		float bx, by, width;
 		int inx, cnt;
+		if(player < 0 || player >3) return;
+		bx = upPlayerPos[player].transform.localPosition.x;
+		by = upPlayerPos[player].transform.localPosition.y;
+		width = 200f;
+		inx = 40 + player*150 + 130;
+		cnt = 20;
+		if(!ReadyRun(inx, cnt, onOff, false)) return;
+		for(int i=0; i<cnt; i++) {
+			cStars[inx + i].EnableFire(onOff, bx, by, width);
+		}
 	}
 
+	// A seat's combo ends 3 s after it is turned on (Update).
 	public void EnableBoom(int player, bool onOff) {
 		float bx, by, width;
 		int inx, cnt;
+		if(player < 0 || player >3) return;
+		bx = upPlayerPos[player].transform.localPosition.x;
+		by = upPlayerPos[player].transform.localPosition.y;
+		width = 100f;
+		inx = 40 + 600 + 60 + player*13;
+		cnt = 13;
+		if(onOff) {
+			activeMode |= aniBoom1 << player;
+			aniBoomTimer[player] = 3.0f;
+		}
+		else activeMode &= ~(aniBoom1 << player);
+		if(!ReadyRun(inx, cnt, onOff, true)) return;
+		for(int i=0; i<cnt; i++) {
+			cStars[inx + i].EnableBoom(onOff, bx, by, width);
+		}
 	}
 
 	public void EnableLevelUp(int player) {

@@ -708,6 +708,19 @@ public class PlayerInfo0 : MonoBehaviour
 	
 	public void EnableSPJokbo( bool onOff, int level )
 	{
+		if( mRuleOut.enabled == true )
+			onOff = false;
+
+		if( onOff == true ) {
+			if( level > 0 && level <= 13 )
+				mJokbo.spriteName = "F_JSP" + (level-1).ToString();
+			if( (int)gPTBuffer.curLanguage == 0 )
+				mJokbo.spriteName = "F_Jackpot";
+			mJokbo.width = 180;
+			mJokbo.height = 28;
+			DrarezaGameMain.Instance.AniObjectTypeA( mJokbo.gameObject,(int)AniTickMgr.aniDirectMode.aniD_Right,2.0f,0.0f,20.0f,1.0f,2.0f );
+		}
+		mJokbo.enabled = onOff;
 	}
 	
 	public void EnableSPJokboOnMaking( bool onOff, int level )

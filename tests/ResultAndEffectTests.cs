@@ -95,6 +95,8 @@ public class ResultAndEffectTests
 		Assert.Single(Find("PCereTest/upPlayers0").Cast<Transform>());
 		Assert.True(PlayerInfo0.Instance.mTEJokboAni.enabled);
 		Assert.Matches("^TEJokbo[0-4]$", PlayerInfo0.Instance.mTEJokboAni.spriteName);
+		Assert.True(PlayerInfo0.Instance.mJokbo.enabled);
+		Assert.Equal("F_Jackpot", PlayerInfo0.Instance.mJokbo.spriteName);
 
 		// seat 3 kills all: its mark blinks and three bursts play, half a second apart
 		main.SetAniAllKill(3, true);
@@ -171,6 +173,30 @@ public class ResultAndEffectTests
 		Scene.Frame();
 		Assert.Empty(Find("PCereTest/upPlayers1").Cast<Transform>());
 		Assert.Empty(Find("PCereTest/upPlayers3").Cast<Transform>());
+	}
+
+	// The jackpot's coins fall over the table and a seat's combo bursts; the jackpot ends after 4 s,
+	// and the combo's 3 s count only once it has ended.
+	[Fact]
+	public void JackpotEndsAfterFourSecondsThenTheCombo()
+	{
+		Scene.Build();
+		Scene.Run(0.5f);
+		Panel_Effect fx = Panel_Effect.Instance;
+		fx.EnableJackpot(true);
+		fx.EnableBoom(2, true);
+		Scene.Run(1.5f);
+		Assert.True(fx.uJackpot.enabled);
+		Assert.Contains(Sprites("Panel_Effect/uPanelHigh"), s => s.StartsWith("eCoin"));
+		Assert.Contains(Sprites("Panel_Effect/uPanelHigh"), s => s.StartsWith("boom"));
+
+		Scene.Run(2.6f);
+		Assert.False(fx.uJackpot.enabled);
+		Scene.Run(2f);
+		Assert.All(Sprites("Panel_Effect/uPanelHigh"), s => Assert.StartsWith("boom", s));
+		Assert.NotEmpty(Sprites("Panel_Effect/uPanelHigh"));
+		Scene.Run(3f);
+		Assert.Empty(Sprites("Panel_Effect/uPanelHigh"));
 	}
 
 	// The seats whose cards stand away from their places at some frame of that many seconds.
