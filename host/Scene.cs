@@ -80,7 +80,8 @@ public static class Scene
 		"DrarezaGameMain/mRuleCheck m_RuleSet", "DrarezaGameMain/panSetOKBtn mBtnSetOK",
 		"Panel_Help/upMain uc ub upB ul", "Panel_Help/upMain/upBox upBoxGnd upBoxTitle upBoxSym",
 		"PANHelp/uPage0 ulPG1 us", "PANHelp/uPage1 ulPG2", "PANHelp/uPage2 ulPG3", "PANHelp/uPage3 ulPG4",
-		"PANHelp/uPage4 ulPG5", "PANHelp/uPage5 ulPG6",
+		"PANHelp/uPage4 ulPG5", "PANHelp/uPage5 ulPG6", "PlayerInfo1/mInvite ulBtnInvite",
+		"PlayerInfo2/mInvite ulBtnInvite", "PlayerInfo3/mInvite ulBtnInvite",
 	};
 
 	// Places the scripts start from: the menu bar closed (off to the right), the help demo's cards.
@@ -134,6 +135,10 @@ public static class Scene
 		foreach (LBtEmo emo in Root.transform.FindChild("Panel_Chat").GetComponent<Panel_Chat>().btEmo)
 			Message(emo.gameObject, "OnEmoticon");
 		Message(Prefab("pfIvUser"), "OnInviteUser");
+		// the reply box's input tells it each change of its text (Send is on only with text)
+		UIInput reply = Root.transform.FindChild("Panel_Game_MsgReply/uiMessage").GetComponent<UIInput>();
+		reply.target = reply.transform.parent.gameObject;
+		reply.functionName = "OnSubmit";
 		// the help's hand-kind titles open their boxes; the page numbers are page buttons
 		for (int i = 0; i < 11; i++)
 			Message(Root.transform.FindChild("Panel_Help/ulKindA" + i).gameObject, "OnA_" + i);
@@ -192,7 +197,7 @@ public static class Scene
 		GameObject go = Child(parent, name);
 		if (type == typeof(GameObject))
 			type = null;
-		foreach (string key in new[] { name, type == null ? "" : type.Name })
+		foreach (string key in new[] { name, type == null || type.Name == name ? "" : type.Name })
 		{
 			Type[] extra;
 			if (Extra.TryGetValue(key, out extra))

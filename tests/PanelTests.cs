@@ -182,7 +182,11 @@ public class PanelTests : IDisposable
 		Assert.Contains("UI Root/Panel_Game_MsgReply/ulIDNick \"Nick9\"", Scene.Shown());
 		Assert.Equal("avatar_m", r.utPhoto.mainTexture.name);
 
+		// an empty message is not sent: Send is off until there is text
+		Assert.False(r.ubSend.isEnabled);
+		Scene.Click(r.ubSend.gameObject);
 		r.uiMessage.value = "see you";
+		Assert.True(r.ubSend.isEnabled);
 		Scene.Click(r.ubSend.gameObject);
 		Sent(IK.S_INFO_SENDMESSAGE, "me", "u9", 0, "see you");
 
