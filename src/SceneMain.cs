@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The game scene's own script: the game start read from the server, the making of the hand after the deal, its time-out and sending,
-/// the exit, the vibration setting, and the requests the panels send to the server.
+/// The game scene's own script: the game start read from the server, the making of the hand after
+/// the deal, its time-out and sending, the exit, the vibration setting, and the requests the panels
+/// send to the server.
 /// </summary>
 public class SceneMain : MonoBehaviour
 {
