@@ -8,8 +8,8 @@ public class GTEXT {
 	
 	/// <summary>
 	/// Keeps one entry per non-empty line: the text after the first comma or tab, trimmed. An entry
-	/// is indexed by its position among kept lines, so a line with blank text shifts every later
-	/// index. Returns false when the resource is missing.
+	/// is indexed by its position among kept lines, so a line with blank or no text shifts every
+	/// later index. Returns false when the resource is missing.
 	/// </summary>
 	public static bool Init(string szFile) {
 		TextAsset textFile = (TextAsset)Resources.Load( szFile, typeof(TextAsset) );		
@@ -21,7 +21,7 @@ public class GTEXT {
 				char[] cTemp2 = new char[] {',','\t'};
 				string szTemp2 = szTemp[i];
 				string[] szTemp3 = szTemp2.Split(cTemp2,2,System.StringSplitOptions.RemoveEmptyEntries);
-				string szTemp4 = szTemp3[1].Trim();
+				string szTemp4 = szTemp3.Length > 1 ? szTemp3[1].Trim() : string.Empty;
 				if( szTemp4 != string.Empty ) ltext.Add(szTemp4);
 			}			
 		} else {
@@ -39,8 +39,8 @@ public class GTEXT {
 		// the next call.
 		if(!bInit) Reset();
 		int i = (int)textidx;
-		// An index past the end returns null.
-		if( ltext.Count <= i )  return null;
+		// An index past the end, or a table never loaded, returns null.
+		if( ltext == null || ltext.Count <= i )  return null;
 		return ltext[i];
 	}
 }

@@ -388,9 +388,9 @@ public class LTEXTMSG
         char[] split2 = { ',', '\t' };
         string line = lines[i];
         // Only the first comma or tab splits a line, so the text after it may itself contain
-        // commas. A line with no separator gives a single part, and args[1] then throws.
+        // commas. A line with no separator, or nothing after it, gives a single part: no text.
         string[] args = line.Split(split2, 2, StringSplitOptions.RemoveEmptyEntries);
-        string text = args[1].Trim();
+        string text = args.Length > 1 ? args[1].Trim() : string.Empty;
         // Text that is empty after trimming is skipped, which shifts every later index down by
         // one.
         if (text != string.Empty)
@@ -414,8 +414,8 @@ public class LTEXTMSG
     if (!bInit)
       bInit = Init("L_TEXT_MSG_" + gPTBuffer.curLanguage);
     int nidx = (int)textidx;
-    // An index past the end gives null instead of throwing.
-    if (ltext.Count <= nidx)
+    // An index past the end, or a table never loaded, gives null instead of throwing.
+    if (ltext == null || ltext.Count <= nidx)
       return null;
     return ltext[nidx];
   }
@@ -445,7 +445,7 @@ public class LTEXTUI
         char[] split2 = { ',', '\t' };
         string line = lines[i];
         string[] args = line.Split(split2, 2, StringSplitOptions.RemoveEmptyEntries);
-        string text = args[1].Trim();
+        string text = args.Length > 1 ? args[1].Trim() : string.Empty;
         if (text != string.Empty)
           ltext.Add(text);
       }
@@ -465,7 +465,7 @@ public class LTEXTUI
     if (!bInit)
       Reset();
     int nidx = (int)textidx;
-    if (ltext.Count <= nidx)
+    if (ltext == null || ltext.Count <= nidx)
       return null;
     return ltext[nidx];
   }

@@ -241,6 +241,8 @@ public class MAIN_SOUND : MonoBehaviour
         if (isClipLoaded_Game)
             return;
         isClipLoaded_Game = true;
+        // the clip array is made by BasicLoad
+        BasicLoad();
     }
 
 } // End of - MAIN_SOUND -

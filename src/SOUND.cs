@@ -343,8 +343,7 @@ public class SOUND : MonoBehaviour
         // back null.
         isClipLoaded_Basic = true;
 
-        // The game load only fills slots in this array, so BasicLoad must run first; play makes
-        // sure of this only when a basic-range sound is the first one requested.
+        // The game load only fills slots in this array, so GameLoad runs BasicLoad first.
         _clip = new AudioClip[(int)SOUNDIDX.MAX];
 
 
@@ -386,6 +385,7 @@ public class SOUND : MonoBehaviour
     {
         if (isClipLoaded_Game) return;
         isClipLoaded_Game = true;
+        BasicLoad();
 
         _clip[(int)SOUNDIDX.MW_R_W1] = (AudioClip)Resources.Load("Sound/M_1_1");
         _clip[(int)SOUNDIDX.MW_R_W3B] = (AudioClip)Resources.Load("Sound/M_1_3b");

@@ -21,7 +21,7 @@ public class SceneHelpText
 		for (int i = 0; i < lines.Length; i++)
 		{
 			string[] args = lines[i].Split(new char[] { ',', '\t' }, 2, System.StringSplitOptions.RemoveEmptyEntries);
-			if (args[1].Trim() != string.Empty)
+			if (args.Length > 1 && args[1].Trim() != string.Empty)
 				ltext.Add(args[1].Trim());
 		}
 		bInit = true;

@@ -19,10 +19,10 @@ public class wwBasic : MonoBehaviour
 	/// </summary>
 	private WWW wwwDown, wwwUp;		// Class WWW Variable
 	/// <summary>
-	/// Form sent by the upload calls; only SyncTakeScreenUpload builds it, so an upload sends
-	/// whatever form that call last left here.
+	/// Form sent by the upload calls; only SyncTakeScreenUpload fills one, so an upload sends
+	/// whatever form that call last left here, an empty one before it.
 	/// </summary>
-	private WWWForm wwwUpForm;		// Class WWWForm Variable
+	private WWWForm wwwUpForm = new WWWForm();		// Class WWWForm Variable
 	/// <summary>
 	/// Starts false, so isAsyncDownloadDone reports true even before any download has been started.
 	/// </summary>

@@ -59,6 +59,45 @@ public class TextAndSoundTests
 		Assert.Null(help.get(HELPTEXT.T_MAX));
 	}
 
+	// A language with a table that has a line without text, and one with no table at all: the line
+	// is skipped, and with no table ever loaded every lookup gives null.
+	[Fact]
+	public void LinesWithoutTextAndMissingTablesGiveNoText()
+	{
+		string dir = System.IO.Path.Combine(System.AppContext.BaseDirectory, "Resources");
+		string[] tables = { "GAME_TEXT_2", "L_TEXT_MSG_2", "L_TEXT_UI_2", "HELP_TEXT_2" };
+		SceneHelpText help = new SceneHelpText();
+		try
+		{
+			foreach (string t in tables)
+				System.IO.File.WriteAllText(System.IO.Path.Combine(dir, t + ".txt"), "A,first\nB\nC,\nD,second\n");
+			gPTBuffer.curLanguage = (LANGUAGE)2;
+			GTEXT.Reset();
+			LTEXTMSG.Reset();
+			LTEXTUI.Reset();
+			Assert.Equal("second", GTEXT.get((GTEXTIDX)1));
+			Assert.Equal("second", LTEXTMSG.get((LTEXTMSGIDX)1));
+			Assert.Equal("second", LTEXTUI.get((LTEXTUIIDX)1));
+			Assert.Equal("second", help.get((HELPTEXT)1));
+
+			gPTBuffer.curLanguage = (LANGUAGE)3;
+			GTEXT.ltext = LTEXTMSG.ltext = LTEXTUI.ltext = null;
+			GTEXT.bInit = LTEXTMSG.bInit = LTEXTUI.bInit = false;
+			Assert.Null(GTEXT.get(GTEXTIDX.T_LIMIT_TIME));
+			Assert.Null(LTEXTMSG.get(LTEXTMSGIDX.T_NO_STATUS_MSG));
+			Assert.Null(LTEXTUI.get(LTEXTUIIDX.COMMON_B_CLOSE));
+		}
+		finally
+		{
+			foreach (string t in tables)
+				System.IO.File.Delete(System.IO.Path.Combine(dir, t + ".txt"));
+			gPTBuffer.curLanguage = LANGUAGE.ENGLISH;
+			GTEXT.Reset();
+			LTEXTMSG.Reset();
+			LTEXTUI.Reset();
+		}
+	}
+
 	static SOUND MakeSound(out AudioSource[] channels)
 	{
 		Engine.Reset();
@@ -66,16 +105,27 @@ public class TextAndSoundTests
 		SOUND sound = go.AddComponent<SOUND>();
 		Engine.Frame(1f / 60f);
 		channels = go.GetComponents<AudioSource>();
+		// no clip loaded yet, as when the program starts
+		foreach (string f in new[] { "isClipLoaded_Basic", "isClipLoaded_Game", "_clip" })
+		{
+			FieldInfo field = typeof(SOUND).GetField(f, BindingFlags.NonPublic | BindingFlags.Static);
+			field.SetValue(null, field.FieldType == typeof(bool) ? (object)false : null);
+		}
 		return sound;
 	}
 
-	// A basic sound plays its own clip, the NS_ names the clips SOUND loads under its own names,
-	// and a voice plays in the voice set that SetMWInx picks, 67 indexes on per set.
+	// A voice plays in the voice set that SetMWInx picks, 67 indexes on per set, also as the first
+	// sound; a basic sound plays its own clip, and the NS_ names the clips SOUND loads under its own
+	// names.
 	[Fact]
 	public void PlayPicksTheClipOfTheIndexAndVoiceSet()
 	{
 		AudioSource[] ch;
 		SOUND sound = MakeSound(out ch);
+
+		sound.SetMWInx(0);
+		Assert.True(sound.play(0, SOUNDIDX.MW_R_W12, false));
+		Assert.Equal("M_1_12", ch[0].lastOneShot.name);
 
 		Assert.True(sound.play(0, SOUNDIDX.CLICK03, false));
 		Assert.Equal("e_sort", ch[0].lastOneShot.name);
@@ -84,9 +134,6 @@ public class TextAndSoundTests
 		sound.playGround(SOUNDIDX.NS_PU_SHOW2, false);
 		Assert.Equal("e_Popup2", ch[1].lastOneShot.name);
 
-		sound.SetMWInx(0);
-		Assert.True(sound.play(0, SOUNDIDX.MW_R_W12, false));
-		Assert.Equal("M_1_12", ch[0].lastOneShot.name);
 		sound.SetMWInx(1);
 		Assert.True(sound.play(0, SOUNDIDX.MW_R_W12, false));
 		Assert.Equal("W_1_12", ch[0].lastOneShot.name);

@@ -164,6 +164,11 @@ public class ToolTests : IDisposable
 			Assert.False(w.isDownloadError());
 			Assert.Equal(1f, w.GetDownloadProgress());
 
+			w.ASyncUpload("");		// before any screenshot: an empty form
+			Assert.False(w.isAsyncUploadDone());
+			FramesUntil(w.isAsyncUploadDone);
+			Assert.False(w.isUploadError());
+
 			Assert.True(w.SyncDownload(""));
 			Assert.False(w.SyncDownload(url + "missing"));
 			Assert.True(w.isDownloadError());

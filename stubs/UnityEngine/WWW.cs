@@ -52,15 +52,11 @@ namespace UnityEngine
 			task = Send(() => new HttpRequestMessage(HttpMethod.Get, url));
 		}
 
-		// A POST of the form to the url.
+		// A POST of the form to the url; a null form throws, as in Unity.
 		public WWW(string url, WWWForm form)
 		{
-			task = Send(() =>
-			{
-				HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
-				request.Content = form == null ? new ByteArrayContent(new byte[0]) : form.ToContent();
-				return request;
-			});
+			HttpContent content = form.ToContent();
+			task = Send(() => new HttpRequestMessage(HttpMethod.Post, url) { Content = content });
 		}
 
 		// A url that is not an address ends in an error, as a failed request does.
