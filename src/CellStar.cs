@@ -255,8 +255,9 @@ public class CellStar : MonoBehaviour {
 		
 		curBlend -= stepBlend;
 		if(curBlend < 0) curBlend = 0;
+		SetBlend(curBlend);
 		
-		stepScale += 0.02f;
+		curScale += stepScale;
 		SetCoinScaleRate(curScale);
 	}
 

@@ -372,7 +372,8 @@ public class DrarezaGameMain : MonoBehaviour
 		}
 
 		// allkill ceremony display
-		PCereTest.Instance.CeremonyAllKill(player);
+		if (onOff)
+			PCereTest.Instance.CeremonyAllKill(player);
 	}
 
 	public void SetAniTieWinLose(int player, bool onOff, int index)

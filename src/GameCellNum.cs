@@ -71,6 +71,8 @@ public class GameCellNum : MonoBehaviour {
 		orgPosX = transform.localPosition.x;
 		orgPosY = transform.localPosition.y;
 		orgPosZ = transform.localPosition.z;
+		curPosX = orgPosX;
+		curPosY = orgPosY;
 	
 		Qx = transform.localRotation.x;
 		Qy = transform.localRotation.y;
@@ -308,6 +310,8 @@ public class GameCellNum : MonoBehaviour {
 		orgPosX = x;
 		orgPosY = y;
 		orgPosZ = z;
+		curPosX = x;
+		curPosY = y;
 		transform.localPosition = new Vector3(orgPosX, orgPosY, orgPosZ);
 	}
 	

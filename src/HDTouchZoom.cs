@@ -54,8 +54,8 @@ public class HDTouchZoom : MonoBehaviour
 		if( Input.touchCount > 1 )
 		{
 			float nDist = Vector2.Distance(Input.GetTouch(0).position, Input.GetTouch(1).position);
-			// Equal distance keeps the previous direction flag. TouchDistance starts at 0, so the
-			// first two-finger frame reports Magnify.
+			// Equal distance keeps the previous direction flag. TouchDistance starts at 0, and is 0
+			// again once the fingers lift, so the first two-finger frame of a pinch reports Magnify.
 			if(nDist > TouchDistance)
 			{
 				TouchStatus |= ZoomMagnify;
@@ -72,6 +72,7 @@ public class HDTouchZoom : MonoBehaviour
 		else {
 			TouchStatus &= (~ZoomMagnify);
 			TouchStatus &= (~ZoomReducing);
+			TouchDistance = 0.0f;
 		}
 	}
 

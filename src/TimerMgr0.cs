@@ -138,6 +138,8 @@ public class TimerMgr0 : MonoBehaviour
 		SetCoverRate (1.0f);
 		curTime = 0.0f;
 		frameTick = 0.0f;
+		// a pause from before this count is not its own
+		bApplicationPause = false;
 		activeMode = true;
 		// Only stepCheck is set here; nothing else in the class reads it.
 		stepCheck = 55.0f / 60.0f;
@@ -174,18 +176,26 @@ public class TimerMgr0 : MonoBehaviour
             mGround.transform.localPosition = new Vector3 (-320, -24, -20);
             mGround.width				= 500;
             mGround.height				= 34;
-            // Rotate adds to the current rotation, so calling this again turns the bar a further
-            // 90 degrees. Normal mode brings back the rotation saved in Awake.
+            // Rotate adds to the current rotation, so it starts from the rotation saved in Awake:
+            // calling this again does not turn the bar further.
+            mGround.transform.localRotation = new Quaternion(Qgnd.x, Qgnd.y, Qgnd.z, Qgnd.w);
             mGround.transform.Rotate (new Vector3 (0,0,1) * 90);
             
             mCover.transform.localPosition  = new Vector3 (-320, 217, -20);
             mCover.width				= 480;
             mCover.height				= 22;
+            mCover.transform.localRotation   = new Quaternion(Qcvr.x, Qcvr.y, Qcvr.z, Qcvr.w);
             mCover.transform.Rotate (new Vector3 (0,0,1) * 90);
         }
     }
-    void	OnApplicationPause()
+    void	OnApplicationPause(bool pause)
     {
+        // The pause starts now; the first Update after it adds its length to the count.
+        if (pause)
+        {
+            fPauseTime = Time.realtimeSinceStartup;
+            bFirstPause = true;
+        }
         bApplicationPause = true;
     }
 }

@@ -66,15 +66,11 @@ public class TraceJokbo
 		}
 	}
 	/// <summary>
-	/// Gives a straight score only when the straight tops out at the ace (score 14). It tests for a
-	/// flush and for a straight separately, so the two need not be made of the same five cards.
+	/// Gives a straight flush score only when the straight tops out at the ace (score 14).
 	/// </summary>
 	uint CheckRoyalSFlush()
 	{
-		uint score = CheckFlush();
-		if (score == 0) return score;
-		
-		score = CheckStraight();
+		uint score = CheckStraightFlush();
 		// 14<<8 is 0x0E00, the ace-high straight's top score in the second byte.
 		if ((score & 0xff00) != 14<<8) score = 0;
 		return score;
@@ -83,7 +79,14 @@ public class TraceJokbo
 	{
 		uint score = CheckFlush();
 		if (score == 0) return score;
+		// The straight is looked for among the flush suit's cards alone.
+		ClearCountNum();
+		for (int i=0;i<cardsEntry;i++)
+		{
+			if (GetPattern(saveCards[i]) == checkFlushPattern) countNum[GetCardNum(saveCards[i])]++;
+		}
 		score = CheckStraight();
+		MappingToCounter();
 		return score;
 	}
 	int GetEntryOfFourCards()
@@ -120,7 +123,8 @@ public class TraceJokbo
 		int entryTriple = GetEntryOfTriples();
 		int entryPair = GetEntryOfOnePairs();
 		
-		if (entryTriple == 1 && entryPair == 1) {
+		// A second triple or pair gives the pair.
+		if (entryTriple >= 1 && entryTriple + entryPair >= 2) {
 			uint triScore = CheckTriple();
 			uint pairScore = CheckOnePair();
 			
@@ -252,11 +256,16 @@ public class TraceJokbo
 		}
 		return entry;
 	}
+	/// <summary>
+	/// Walks ranks from ace down, so the highest triple is found.
+	/// </summary>
 	uint CheckTriple()
 	{
 		uint score = 0;
-		for(int cnNum = 0; cnNum <13; cnNum++)
+		checkTripleTopScore = 0;
+		for(int n = 13; n > 0; n--)
 		{
+			int cnNum = n % 13;
 			if (countNum[cnNum] == 3) 
 			{
 				uint c0 = GetCardFromNum(true, cnNum);
@@ -336,12 +345,17 @@ public class TraceJokbo
 		}
 		return entry;
 	}
+	/// <summary>
+	/// Walks ranks from ace down, so the highest pair is found; in a full house a second triple
+	/// counts as the pair, never the triple that CheckTriple found.
+	/// </summary>
 	uint CheckOnePair()
 	{
 		uint score = 0;
-		for(int cnNum = 0; cnNum <13; cnNum++)
+		for(int n = 13; n > 0; n--)
 		{
-			if (countNum[cnNum] == 2) 
+			int cnNum = n % 13;
+			if (countNum[cnNum] >= 2 && GetCardScoreFromNum(cnNum) != checkTripleTopScore) 
 			{
 				uint card0 = GetCardFromNum(true, cnNum);
 				uint card1 = GetCardFromNum(false, cnNum);
@@ -931,7 +945,7 @@ public void SetHitIndex(int sPos, int entry)
 		}
 		if (score == 0)
 		{
-			if (GetEntryOfOnePairs() == 2)
+			if (GetEntryOfOnePairs() >= 2)
 			{
 				score = CheckTwoPair();
 				if (score > 0) 

@@ -120,7 +120,6 @@ public class WallScreen : MonoBehaviour {
 	
 	public void SetupPlayScreen(bool onOff)
 	{		
-		frameTick = 0.0f;
 		if (onOff) {
 			// Repeating the same direction doesn't restart a fade already running.
 			if (activeMode != 4) {
@@ -134,6 +133,7 @@ public class WallScreen : MonoBehaviour {
 		else {
 			if (activeMode != 3) {
 				activeMode = 3;
+				frameTick = 0.0f;
 			}
 		}
 	}

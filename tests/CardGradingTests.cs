@@ -120,4 +120,22 @@ public class CardGradingTests
 		Assert.Equal(9, trace.GetTopCardScore(twoTriples, 5));
 		Assert.Equal(Cards("AS KH QC JD 9D 9C 9H 7S 5D 5C 5H 3C 2D"), trace.SortCardsDragon(twoTriples, 13));
 	}
+
+	// A hand of more than five cards takes its best cards: a straight flush only of one suit, the
+	// highest triple and pairs, a full house from a triple and a second triple or pair.
+	[Fact]
+	public void LargerHandsAreGradedByTheirBestCards()
+	{
+		var cases = new (string hand, uint trace)[] {
+			("2H 5H 7H 9H JH 3D 4C 6S", 0x050B),	// a flush and a straight of other cards
+			("AH KH QH JH 3H TD", 0x050E),
+			("KD KC 9H 9S 4D 4C 2S", 0x02D9),		// three pairs: the two highest
+			("5D 5C 5H 9D 9C 9H 2S", 0x0695),		// two triples: the higher one, then the pair
+			("5D 5C 5H 9D 9C 3H 3S", 0x0659),		// a triple and two pairs: the higher pair
+		};
+		foreach (var c in cases)
+		{
+			Assert.True(c.trace == Trace(c.hand), c.hand + " " + Trace(c.hand).ToString("X4"));
+		}
+	}
 }
