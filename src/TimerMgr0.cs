@@ -190,12 +190,14 @@ public class TimerMgr0 : MonoBehaviour
     }
     void	OnApplicationPause(bool pause)
     {
-        // The pause starts now; the first Update after it adds its length to the count.
+        // The pause starts now; the first Update after the resume adds its length to the count,
+        // whether or not a frame ran between the two messages.
         if (pause)
         {
             fPauseTime = Time.realtimeSinceStartup;
             bFirstPause = true;
         }
-        bApplicationPause = true;
+        else
+            bApplicationPause = true;
     }
 }

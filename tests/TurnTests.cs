@@ -99,8 +99,9 @@ public class TurnTests
 		Scene.Run(0.2f);
 		Assert.Equal("e_timer", Ground().lastOneShot.name);
 
-		// the pause message, a minute without frames, then the resume message and the first frame back
+		// a frame after the pause message, a minute without frames, then the first frame back
 		Engine.ApplicationPause(true);
+		Scene.Frame();
 		Engine.ApplicationPause(false);
 		Engine.Frame(60f);
 		Assert.False(SetOK());
