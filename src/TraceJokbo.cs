@@ -530,8 +530,8 @@ public class TraceJokbo
 		{
 			if (saveCards[i] > 0)
 			{
-				uint cardPat = (uint)(saveCards[i]-1) / 13;
-				uint cardNum = (uint)(saveCards[i]-1) % 13;
+				uint cardPat = (saveCards[i]-1) / 13;
+				uint cardNum = (saveCards[i]-1) % 13;
 				countPat[cardPat]++;
 				countNum[cardNum]++;
 			}
@@ -551,7 +551,7 @@ public class TraceJokbo
 	{
 		for (int i=0;i<cardsEntry;i++)
 		{
-			uint compNum = (uint)(saveCards[i]-1) % 13;
+			uint compNum = (saveCards[i]-1) % 13;
 			if (compNum == cardNum)
 			{
 				hitCards[i] = 1;
@@ -562,8 +562,8 @@ public class TraceJokbo
 	{
 		for (int i=0;i<cardsEntry;i++)
 		{
-			uint compPat = (uint)(saveCards[i]-1) / 13;
-			uint compNum = (uint)(saveCards[i]-1) % 13;
+			uint compPat = (saveCards[i]-1) / 13;
+			uint compNum = (saveCards[i]-1) % 13;
 			
 			if (compPat == pat)
 			{
