@@ -58,15 +58,15 @@ public class CHECK_JOKBO
 	/// </summary>
 	public uint Get_SusunJokboGrade(uint[] CardA)
 	{
-		List<CARDDATA> list = new List<CARDDATA>();
+		List<CARDDATA> cards = new List<CARDDATA>();
 		for (int i = 0; i < CardA.Length; i++)
 		{
-			CARDDATA cARDDATA = new CARDDATA();
-			cARDDATA.nNUM = (int)((CardA[i] - 1) % 13) + 1;
-			cARDDATA.nTYPE = (int)((CardA[i] - 1) / 13) + 1;
-			list.Add(cARDDATA);
+			CARDDATA card = new CARDDATA();
+			card.nNUM = (int)((CardA[i] - 1) % 13) + 1;
+			card.nTYPE = (int)((CardA[i] - 1) / 13) + 1;
+			cards.Add(card);
 		}
-		return (uint)_check_normal(list);
+		return (uint)_check_normal(cards);
 	}
 
 	/// <summary>
@@ -76,68 +76,68 @@ public class CHECK_JOKBO
 	/// </summary>
 	public bool isBigAforNumAndType(uint[] CardA, uint[] CardB)
 	{
-		List<CARDDATA> list = new List<CARDDATA>();
-		List<CARDDATA> list2 = new List<CARDDATA>();
+		List<CARDDATA> cardsA = new List<CARDDATA>();
+		List<CARDDATA> cardsB = new List<CARDDATA>();
 		for (int i = 0; i < CardA.Length; i++)
 		{
-			CARDDATA cARDDATA = new CARDDATA();
-			cARDDATA.nNUM = (int)((CardA[i] - 1) % 13) + 1;
-			cARDDATA.nTYPE = (int)((CardA[i] - 1) / 13) + 1;
-			list.Add(cARDDATA);
+			CARDDATA card = new CARDDATA();
+			card.nNUM = (int)((CardA[i] - 1) % 13) + 1;
+			card.nTYPE = (int)((CardA[i] - 1) / 13) + 1;
+			cardsA.Add(card);
 		}
 		for (int j = 0; j < CardB.Length; j++)
 		{
-			CARDDATA cARDDATA2 = new CARDDATA();
-			cARDDATA2.nNUM = (int)((CardB[j] - 1) % 13) + 1;
-			cARDDATA2.nTYPE = (int)((CardB[j] - 1) / 13) + 1;
-			list2.Add(cARDDATA2);
+			CARDDATA card = new CARDDATA();
+			card.nNUM = (int)((CardB[j] - 1) % 13) + 1;
+			card.nTYPE = (int)((CardB[j] - 1) / 13) + 1;
+			cardsB.Add(card);
 		}
-		List<CARDDATA> list3 = new List<CARDDATA>();
-		List<CARDDATA> list4 = new List<CARDDATA>();
+		List<CARDDATA> keptA = new List<CARDDATA>();
+		List<CARDDATA> keptB = new List<CARDDATA>();
 		// m_lResultCard is shared state, so A's kept cards must be copied out before B is graded
 		// over them.
-		_check_normal(list);
+		_check_normal(cardsA);
 		for (int k = 0; k < m_lResultCard.Count; k++)
 		{
-			CARDDATA cARDDATA3 = new CARDDATA();
-			cARDDATA3.nNUM = m_lResultCard[k].nNUM;
-			cARDDATA3.nTYPE = m_lResultCard[k].nTYPE;
-			cARDDATA3.nNUM_T = m_lResultCard[k].nNUM_T;
-			list3.Add(cARDDATA3);
+			CARDDATA copy = new CARDDATA();
+			copy.nNUM = m_lResultCard[k].nNUM;
+			copy.nTYPE = m_lResultCard[k].nTYPE;
+			copy.nNUM_T = m_lResultCard[k].nNUM_T;
+			keptA.Add(copy);
 		}
-		_check_normal(list2);
+		_check_normal(cardsB);
 		for (int l = 0; l < m_lResultCard.Count; l++)
 		{
-			CARDDATA cARDDATA4 = new CARDDATA();
-			cARDDATA4.nNUM = m_lResultCard[l].nNUM;
-			cARDDATA4.nTYPE = m_lResultCard[l].nTYPE;
-			cARDDATA4.nNUM_T = m_lResultCard[l].nNUM_T;
-			list4.Add(cARDDATA4);
+			CARDDATA copy = new CARDDATA();
+			copy.nNUM = m_lResultCard[l].nNUM;
+			copy.nTYPE = m_lResultCard[l].nTYPE;
+			copy.nNUM_T = m_lResultCard[l].nNUM_T;
+			keptB.Add(copy);
 		}
-		for (int m = 0; m < list3.Count; m++)
+		for (int m = 0; m < keptA.Count; m++)
 		{
-			if (list4.Count > m)
+			if (keptB.Count > m)
 			{
 				// Comparison stops at the shorter list. Any extra cards in A are ignored.
-				if (list3[m].nNUM_T > list4[m].nNUM_T)
+				if (keptA[m].nNUM_T > keptB[m].nNUM_T)
 				{
 					return true;
 				}
-				if (list3[m].nNUM_T < list4[m].nNUM_T)
+				if (keptA[m].nNUM_T < keptB[m].nNUM_T)
 				{
 					return false;
 				}
 			}
 		}
-		for (int n = 0; n < list3.Count; n++)
+		for (int n = 0; n < keptA.Count; n++)
 		{
-			if (list4.Count > n)
+			if (keptB.Count > n)
 			{
-				if (list3[n].nTYPE > list4[n].nTYPE)
+				if (keptA[n].nTYPE > keptB[n].nTYPE)
 				{
 					return true;
 				}
-				if (list3[n].nTYPE < list4[n].nTYPE)
+				if (keptA[n].nTYPE < keptB[n].nTYPE)
 				{
 					return false;
 				}
@@ -153,80 +153,80 @@ public class CHECK_JOKBO
 	/// </summary>
 	public GRADE_POINT getGrade(List<CARDDATA> cards)
 	{
-		GRADE_POINT gRADE_POINT = GRADE_POINT._TOP;
+		GRADE_POINT grade = GRADE_POINT._TOP;
 		int count = cards.Count;
 		_classifyCards(cards);
 		if (m_lResultCard.Count > 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _check13straight(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _check13straight(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkStraightFlush(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkStraightFlush(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkPoker(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkPoker(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkFullHouse(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkFullHouse(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkFlush(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkFlush(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkStraight(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkStraight(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkTripple(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkTripple(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkTwoPair(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkTwoPair(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
@@ -234,22 +234,22 @@ public class CHECK_JOKBO
 		}
 		// Passing false asks for a pair of exactly two. Three or four of a number do not count
 		// here.
-		gRADE_POINT = _checkOnePair(false);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkOnePair(false);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkTop();
-		return gRADE_POINT;
+		grade = _checkTop();
+		return grade;
 	}
 
 	private GRADE_POINT _check_special(List<CARDDATA> cards)
 	{
-		GRADE_POINT gRADE_POINT = GRADE_POINT._TOP;
+		GRADE_POINT grade = GRADE_POINT._TOP;
 		GRADE_POINT gRADE_POINT2 = GRADE_POINT._TOP;
 		int count = cards.Count;
 		_classifyCards(cards);
@@ -257,10 +257,10 @@ public class CHECK_JOKBO
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _check13straight(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _check13straight(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
@@ -276,78 +276,78 @@ public class CHECK_JOKBO
 	/// </summary>
 	public GRADE_POINT _check_normal(List<CARDDATA> cards)
 	{
-		GRADE_POINT gRADE_POINT = GRADE_POINT._TOP;
+		GRADE_POINT grade = GRADE_POINT._TOP;
 		int count = cards.Count;
 		_classifyCards(cards);
 		if (m_lResultCard.Count > 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _check13straight(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _check13straight(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkStraightFlush(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkStraightFlush(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkPoker(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkPoker(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkFullHouse(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkFullHouse(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkFlush(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkFlush(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkStraight(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkStraight(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkTripple(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkTripple(count);
+		if (grade > GRADE_POINT._TOP)
 		{
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkTwoPair(count);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkTwoPair(count);
+		if (grade > GRADE_POINT._TOP)
 		{
 			// _sort_num reorders the caller's list in place. It orders by nNUM_T descending, then
 			// suit descending.
@@ -355,77 +355,77 @@ public class CHECK_JOKBO
 			int i;
 			for (i = 0; i < cards.Count; i++)
 			{
-				bool flag = false;
+				bool alreadyKept = false;
 				int j;
 				for (j = 0; j < m_lResultCard.Count; j++)
 				{
 					if (cards[i].nNUM == m_lResultCard[j].nNUM && cards[i].nTYPE == m_lResultCard[j].nTYPE)
 					{
-						flag = true;
+						alreadyKept = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!alreadyKept)
 				{
 					m_lResultCard.Add(cards[i]);
 				}
 			}
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
-		gRADE_POINT = _checkOnePair(false);
-		if (gRADE_POINT > GRADE_POINT._TOP)
+		grade = _checkOnePair(false);
+		if (grade > GRADE_POINT._TOP)
 		{
 			_sort_num(cards);
 			int k;
 			for (k = 0; k < cards.Count; k++)
 			{
-				bool flag2 = false;
+				bool alreadyKept = false;
 				int l;
 				for (l = 0; l < m_lResultCard.Count; l++)
 				{
 					if (cards[k].nNUM == m_lResultCard[l].nNUM && cards[k].nTYPE == m_lResultCard[l].nTYPE)
 					{
-						flag2 = true;
+						alreadyKept = true;
 						break;
 					}
 				}
-				if (!flag2)
+				if (!alreadyKept)
 				{
 					m_lResultCard.Add(cards[k]);
 				}
 			}
-			return gRADE_POINT;
+			return grade;
 		}
 		if (m_lResultCard.Count != 0)
 		{
 			m_lResultCard.Clear();
 		}
 		// _checkTop keeps only one card. The loop below appends the rest of the hand after it.
-		gRADE_POINT = _checkTop();
+		grade = _checkTop();
 		_sort_num(cards);
 		int m;
 		for (m = 0; m < cards.Count; m++)
 		{
-			bool flag3 = false;
+			bool alreadyKept = false;
 			int n;
 			for (n = 0; n < m_lResultCard.Count; n++)
 			{
 				if (cards[m].nNUM == m_lResultCard[n].nNUM && cards[m].nTYPE == m_lResultCard[n].nTYPE)
 				{
-					flag3 = true;
+					alreadyKept = true;
 					break;
 				}
 			}
-			if (!flag3)
+			if (!alreadyKept)
 			{
 				m_lResultCard.Add(cards[m]);
 			}
 		}
-		return gRADE_POINT;
+		return grade;
 	}
 
 	/// <summary>
@@ -434,46 +434,46 @@ public class CHECK_JOKBO
 	/// </summary>
 	private bool _check_card3st(List<CARDDATA> cards)
 	{
-		List<CARDDATA> list = new List<CARDDATA>();
+		List<CARDDATA> sortedCards = new List<CARDDATA>();
 		int i;
 		for (i = 0; i < cards.Count; i++)
 		{
 			CARDDATA item = cards[i];
-			list.Add(item);
+			sortedCards.Add(item);
 		}
-		int count = list.Count;
+		int count = sortedCards.Count;
 		if (count != 3)
 		{
 			return false;
 		}
 		for (i = 0; i < count - 1; i++)
 		{
-			CARDDATA cARDDATA = list[i];
-			CARDDATA value;
+			CARDDATA lowest = sortedCards[i];
+			CARDDATA swap;
 			for (int j = i + 1; j < count; j++)
 			{
-				CARDDATA cARDDATA2 = list[j];
-				if (cARDDATA.nNUM > cARDDATA2.nNUM)
+				CARDDATA other = sortedCards[j];
+				if (lowest.nNUM > other.nNUM)
 				{
-					value = list[i];
-					list[i] = list[j];
-					list[j] = value;
-					cARDDATA = list[i];
+					swap = sortedCards[i];
+					sortedCards[i] = sortedCards[j];
+					sortedCards[j] = swap;
+					lowest = sortedCards[i];
 				}
-				else if (cARDDATA.nNUM == cARDDATA2.nNUM && cARDDATA.nTYPE < cARDDATA2.nTYPE)
+				else if (lowest.nNUM == other.nNUM && lowest.nTYPE < other.nTYPE)
 				{
-					value = list[i];
-					list[i] = list[j];
-					list[j] = value;
-					cARDDATA = list[i];
+					swap = sortedCards[i];
+					sortedCards[i] = sortedCards[j];
+					sortedCards[j] = swap;
+					lowest = sortedCards[i];
 				}
 			}
 		}
-		if (list[0].nNUM == 1 && list[1].nNUM == 12 && list[2].nNUM == 13)
+		if (sortedCards[0].nNUM == 1 && sortedCards[1].nNUM == 12 && sortedCards[2].nNUM == 13)
 		{
 			return true;
 		}
-		if (Mathf.Abs(list[0].nNUM - list[1].nNUM) == 1 && Mathf.Abs(list[1].nNUM - list[2].nNUM) == 1)
+		if (Mathf.Abs(sortedCards[0].nNUM - sortedCards[1].nNUM) == 1 && Mathf.Abs(sortedCards[1].nNUM - sortedCards[2].nNUM) == 1)
 		{
 			return true;
 		}
@@ -487,19 +487,19 @@ public class CHECK_JOKBO
 	/// </summary>
 	private void _sortCards(List<CARDDATA> cards)
 	{
-		int num = 0;
-		int num2 = 0;
+		int keyI = 0;
+		int keyJ = 0;
 		for (int i = 0; i < cards.Count - 1; i++)
 		{
 			for (int j = i + 1; j < cards.Count; j++)
 			{
-				num = cards[i].nTYPE * cards[i].nNUM;
-				num2 = cards[j].nTYPE * cards[j].nNUM;
-				if (num > num2)
+				keyI = cards[i].nTYPE * cards[i].nNUM;
+				keyJ = cards[j].nTYPE * cards[j].nNUM;
+				if (keyI > keyJ)
 				{
-					CARDDATA value = cards[i];
+					CARDDATA swap = cards[i];
 					cards[i] = cards[j];
-					cards[j] = value;
+					cards[j] = swap;
 				}
 			}
 		}
@@ -513,37 +513,37 @@ public class CHECK_JOKBO
 	{
 		for (int i = 0; i < cards.Count; i++)
 		{
-			CARDDATA cARDDATA = cards[i];
-			if (cARDDATA.nNUM == 1)
+			CARDDATA card = cards[i];
+			if (card.nNUM == 1)
 			{
-				cARDDATA.nNUM_T = 14;
+				card.nNUM_T = 14;
 			}
 			else
 			{
-				cARDDATA.nNUM_T = cARDDATA.nNUM;
+				card.nNUM_T = card.nNUM;
 			}
 		}
 		int count = cards.Count;
 		for (int j = 0; j < count - 1; j++)
 		{
-			CARDDATA cARDDATA2 = cards[j];
-			CARDDATA value;
+			CARDDATA highest = cards[j];
+			CARDDATA swap;
 			for (int k = j + 1; k < count; k++)
 			{
-				CARDDATA cARDDATA3 = cards[k];
-				if (cARDDATA2.nNUM_T < cARDDATA3.nNUM_T)
+				CARDDATA other = cards[k];
+				if (highest.nNUM_T < other.nNUM_T)
 				{
-					value = cards[j];
+					swap = cards[j];
 					cards[j] = cards[k];
-					cards[k] = value;
-					cARDDATA2 = cards[j];
+					cards[k] = swap;
+					highest = cards[j];
 				}
-				else if (cARDDATA2.nNUM_T == cARDDATA3.nNUM_T && cARDDATA2.nTYPE < cARDDATA3.nTYPE)
+				else if (highest.nNUM_T == other.nNUM_T && highest.nTYPE < other.nTYPE)
 				{
-					value = cards[j];
+					swap = cards[j];
 					cards[j] = cards[k];
-					cards[k] = value;
-					cARDDATA2 = cards[j];
+					cards[k] = swap;
+					highest = cards[j];
 				}
 			}
 		}
@@ -560,25 +560,25 @@ public class CHECK_JOKBO
 		int i;
 		for (i = 0; i < cards.Count; i++)
 		{
-			CARDDATA cARDDATA = cards[i];
-			if (cARDDATA != null)
+			CARDDATA card = cards[i];
+			if (card != null)
 			{
-				if (cARDDATA.nNUM == 1)
+				if (card.nNUM == 1)
 				{
-					cARDDATA.nNUM_T = 14;
+					card.nNUM_T = 14;
 				}
 				else
 				{
-					cARDDATA.nNUM_T = cARDDATA.nNUM;
+					card.nNUM_T = card.nNUM;
 				}
 				// A suit or number below 1 would index at -1. Only the upper bound is checked.
-				if (cARDDATA.nTYPE <= 4)
+				if (card.nTYPE <= 4)
 				{
-					m_lCoType[cARDDATA.nTYPE - 1].Add(cARDDATA);
+					m_lCoType[card.nTYPE - 1].Add(card);
 				}
-				if (cARDDATA.nNUM <= 13)
+				if (card.nNUM <= 13)
 				{
-					m_lCoNumber[cARDDATA.nNUM - 1].Add(cARDDATA);
+					m_lCoNumber[card.nNUM - 1].Add(card);
 				}
 			}
 		}
@@ -638,15 +638,15 @@ public class CHECK_JOKBO
 
 	private int _countSameNO(CARD_TYPE type, CARD_NUMBER no)
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < m_lCoType[(int)type].Count; i++)
 		{
 			if (m_lCoType[(int)type][i].nNUM == (int)(no + 1))
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -654,15 +654,15 @@ public class CHECK_JOKBO
 	/// </summary>
 	private int _countSameType(CARD_NUMBER no, CARD_TYPE type)
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < m_lCoNumber[(int)no].Count; i++)
 		{
 			if (m_lCoNumber[(int)no][i].nTYPE == (int)(type + 1))
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -700,19 +700,19 @@ public class CHECK_JOKBO
 		GRADE_POINT result = GRADE_POINT._TOP;
 		if (m_lCoNumber[0].Count == 2 || (bFullHouse && m_lCoNumber[0].Count >= 2))
 		{
-			bool flag = false;
+			bool alreadyKept = false;
 			if (bFullHouse)
 			{
 				for (int i = 0; i < m_lResultCard.Count; i++)
 				{
 					if (m_lResultCard[i] == m_lCoNumber[0][0] || m_lResultCard[i] == m_lCoNumber[0][1])
 					{
-						flag = true;
+						alreadyKept = true;
 						break;
 					}
 				}
 			}
-			if (!flag)
+			if (!alreadyKept)
 			{
 				result = GRADE_POINT._ONEPAIR;
 				m_lResultCard.Add(m_lCoNumber[0][1]);
@@ -728,16 +728,16 @@ public class CHECK_JOKBO
 			}
 			if (bFullHouse)
 			{
-				bool flag2 = false;
+				bool alreadyKept = false;
 				for (int j = 0; j < m_lResultCard.Count; j++)
 				{
 					if (m_lResultCard[j] == m_lCoNumber[num][0] || m_lResultCard[j] == m_lCoNumber[num][1])
 					{
-						flag2 = true;
+						alreadyKept = true;
 						break;
 					}
 				}
-				if (flag2)
+				if (alreadyKept)
 				{
 					continue;
 				}
@@ -921,29 +921,29 @@ public class CHECK_JOKBO
 		}
 		if (biggestFlushCard != null)
 		{
-			int num = biggestFlushCard.nTYPE - 1;
-			if (m_lCoType[num].Count >= 5)
+			int suit = biggestFlushCard.nTYPE - 1;
+			if (m_lCoType[suit].Count >= 5)
 			{
-				CARDDATA cARDDATA = _getSameNO((CARD_TYPE)num, CARD_NUMBER.NO_A);
-				if (cARDDATA != null)
+				CARDDATA ace = _getSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_A);
+				if (ace != null)
 				{
 					result = GRADE_POINT._FLUSH;
-					m_lResultCard.Add(cARDDATA);
+					m_lResultCard.Add(ace);
 					// With an ace, the ace plus the four highest others are kept, taking five
 					// cards in total.
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 1]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 2]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 3]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 4]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 1]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 2]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 3]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 4]);
 				}
 				else
 				{
 					result = GRADE_POINT._FLUSH;
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 1]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 2]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 3]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 4]);
-					m_lResultCard.Add(m_lCoType[num][m_lCoType[num].Count - 5]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 1]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 2]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 3]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 4]);
+					m_lResultCard.Add(m_lCoType[suit][m_lCoType[suit].Count - 5]);
 				}
 				return result;
 			}
@@ -1042,10 +1042,10 @@ public class CHECK_JOKBO
 			}
 			if (biggestStFlushCard != null)
 			{
-				int num = biggestStFlushCard.nTYPE - 1;
-				if (m_lCoType[num].Count >= 5)
+				int suit = biggestStFlushCard.nTYPE - 1;
+				if (m_lCoType[suit].Count >= 5)
 				{
-					if (_countSameNO((CARD_TYPE)num, CARD_NUMBER.NO_A) > 0 && _countSameNO((CARD_TYPE)num, CARD_NUMBER.NO_K) > 0 && _countSameNO((CARD_TYPE)num, CARD_NUMBER.NO_Q) > 0 && _countSameNO((CARD_TYPE)num, CARD_NUMBER.NO_J) > 0 && _countSameNO((CARD_TYPE)num, CARD_NUMBER.NO_10) > 0)
+					if (_countSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_A) > 0 && _countSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_K) > 0 && _countSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_Q) > 0 && _countSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_J) > 0 && _countSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_10) > 0)
 					{
 						result = GRADE_POINT._ROYAL_SF;
 						// If no straight flush is found, the flush cards stay in m_lResultCard and
@@ -1054,16 +1054,16 @@ public class CHECK_JOKBO
 						{
 							m_lResultCard.Clear();
 						}
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, CARD_NUMBER.NO_A));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, CARD_NUMBER.NO_K));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, CARD_NUMBER.NO_Q));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, CARD_NUMBER.NO_J));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, CARD_NUMBER.NO_10));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_A));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_K));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_Q));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_J));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, CARD_NUMBER.NO_10));
 						return result;
 					}
-					for (int num2 = 12; num2 >= 4; num2--)
+					for (int topNum = 12; topNum >= 4; topNum--)
 					{
-						if (_countSameNO((CARD_TYPE)num, (CARD_NUMBER)num2) <= 0 || _countSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 1)) <= 0 || _countSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 2)) <= 0 || _countSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 3)) <= 0 || _countSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 4)) <= 0)
+						if (_countSameNO((CARD_TYPE)suit, (CARD_NUMBER)topNum) <= 0 || _countSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 1)) <= 0 || _countSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 2)) <= 0 || _countSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 3)) <= 0 || _countSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 4)) <= 0)
 						{
 							continue;
 						}
@@ -1072,11 +1072,11 @@ public class CHECK_JOKBO
 						{
 							m_lResultCard.Clear();
 						}
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, (CARD_NUMBER)num2));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 1)));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 2)));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 3)));
-						m_lResultCard.Add(_getSameNO((CARD_TYPE)num, (CARD_NUMBER)(num2 - 4)));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, (CARD_NUMBER)topNum));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 1)));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 2)));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 3)));
+						m_lResultCard.Add(_getSameNO((CARD_TYPE)suit, (CARD_NUMBER)(topNum - 4)));
 						return result;
 					}
 				}
@@ -1096,7 +1096,7 @@ public class CHECK_JOKBO
 			return GRADE_POINT._TOP;
 		}
 		GRADE_POINT result = GRADE_POINT._TOP;
-		int num = 0;
+		int suitCount = 0;
 		for (int i = 0; i < 13; i++)
 		{
 			if (m_lCoNumber[i].Count == 0)
@@ -1108,19 +1108,19 @@ public class CHECK_JOKBO
 		{
 			if (m_lCoType[j].Count > 0)
 			{
-				num++;
+				suitCount++;
 			}
 		}
 		result = GRADE_POINT._SPECIAL_ST13;
-		if (num == 1)
+		if (suitCount == 1)
 		{
 			result = GRADE_POINT._SPECIAL_ST_FL13;
 		}
 		CARDDATA item = m_lCoNumber[0][0];
 		m_lResultCard.Add(item);
-		for (int num2 = 12; num2 > 0; num2--)
+		for (int num = 12; num > 0; num--)
 		{
-			m_lResultCard.Add(m_lCoNumber[num2][0]);
+			m_lResultCard.Add(m_lCoNumber[num][0]);
 		}
 		return result;
 	}
