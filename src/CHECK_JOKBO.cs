@@ -250,7 +250,6 @@ public class CHECK_JOKBO
 	private GRADE_POINT _check_special(List<CARDDATA> cards)
 	{
 		GRADE_POINT grade = GRADE_POINT._TOP;
-		GRADE_POINT gRADE_POINT2 = GRADE_POINT._TOP;
 		int count = cards.Count;
 		_classifyCards(cards);
 		if (m_lResultCard.Count > 0)
@@ -266,7 +265,7 @@ public class CHECK_JOKBO
 		{
 			m_lResultCard.Clear();
 		}
-		return gRADE_POINT2;
+		return GRADE_POINT._TOP;
 	}
 
 	/// <summary>
@@ -438,8 +437,7 @@ public class CHECK_JOKBO
 		int i;
 		for (i = 0; i < cards.Count; i++)
 		{
-			CARDDATA item = cards[i];
-			sortedCards.Add(item);
+			sortedCards.Add(cards[i]);
 		}
 		int count = sortedCards.Count;
 		if (count != 3)
@@ -1116,8 +1114,7 @@ public class CHECK_JOKBO
 		{
 			result = GRADE_POINT._SPECIAL_ST_FL13;
 		}
-		CARDDATA item = m_lCoNumber[0][0];
-		m_lResultCard.Add(item);
+		m_lResultCard.Add(m_lCoNumber[0][0]);
 		for (int num = 12; num > 0; num--)
 		{
 			m_lResultCard.Add(m_lCoNumber[num][0]);

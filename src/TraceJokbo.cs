@@ -108,8 +108,7 @@ public class TraceJokbo
 			{
 				// Starting the scan from the front puts the first card of that rank in
 				// selCards[0]; AutoSetHitCards takes the rank from it.
-				uint cCard = GetCardFromNum(true, cnNum);
-				selCards[0] = cCard;
+				selCards[0] = GetCardFromNum(true, cnNum);
 				score = GetCardScoreFromNum(cnNum)<<8;
 				return score;
 			}
@@ -1006,8 +1005,7 @@ public void SetHitIndex(int sPos, int entry)
 		cardsEntry = entry;
 		MappingToCounter();
 		
-		uint jokboScore = CalcJokboScore();
-		return jokboScore;
+		return CalcJokboScore();
 	}
 	public bool isHitCard(int pos)
 	{
