@@ -193,8 +193,8 @@ public class cCard : MonoBehaviour
 		else
 		{
 			curScale += stepScale;
-			mSprite.width = (int)((float)orgScaleX * curScale);
-			mSprite.height = (int)((float)orgScaleY * curScale);
+			mSprite.width = (int)(orgScaleX * curScale);
+			mSprite.height = (int)(orgScaleY * curScale);
 		}
 	}
 
@@ -370,7 +370,7 @@ public class cCard : MonoBehaviour
 			cDepth = depth;
 			// The z position follows depth so that collider order matches draw order. For example,
 			// depth 250 gives z -2.5. The sprite depth is offset by 1 from the stored cDepth.
-			orgPosZ = (float)depth / 100f;
+			orgPosZ = depth / 100f;
 			orgPosZ = -orgPosZ;
 
 			transform.localPosition = new Vector3(orgPosX, orgPosY, orgPosZ);
@@ -485,8 +485,8 @@ public class cCard : MonoBehaviour
 			// The step covers the distance back to the stored origin. For example, org 100, sx 0,
 			// fCount 10 gives stepX 10. Ticks 1 to 9 move the card to 90, and tick 10 snaps it to
 			// 100.
-			stepX = (orgPosX - sx) / (float)fCount;
-			stepY = (orgPosY - sy) / (float)fCount;
+			stepX = (orgPosX - sx) / fCount;
+			stepY = (orgPosY - sy) / fCount;
 			curPosX = sx;
 			curPosY = sy;
 		}
@@ -513,8 +513,8 @@ public class cCard : MonoBehaviour
 		}
 		else
 		{
-			stepX = (orgPosX - sx) / (float)fCount;
-			stepY = (orgPosY - sy) / (float)fCount;
+			stepX = (orgPosX - sx) / fCount;
+			stepY = (orgPosY - sy) / fCount;
 			curPosX = sx;
 			curPosY = sy;
 		}
@@ -531,10 +531,10 @@ public class cCard : MonoBehaviour
 		curScale = sScale;
 		// Scale always runs from sScale toward 1. For example, sScale 0.5 with fCount 5 gives
 		// stepScale 0.1, so the width goes 69, 82, 96, 110, 124 and then snaps to 138.
-		stepScale = (1-sScale) / (float)fCount;
+		stepScale = (1-sScale) / fCount;
 		
-		mSprite.width = (int)((float)orgScaleX * curScale);
-		mSprite.height = (int)((float)orgScaleY * curScale);
+		mSprite.width = (int)(orgScaleX * curScale);
+		mSprite.height = (int)(orgScaleY * curScale);
 
 		frameTick = 0;
 		AniProcessFlag = true;
@@ -562,7 +562,7 @@ public class cCard : MonoBehaviour
 		tBlend = tB;
 		// For example, 5 ticks from 1 to 0.7 gives stepBlend -0.06. The final tick sets tBlend
 		// directly, so the alpha lands exactly on the target.
-		stepBlend = (tB - sB) / (float)fCount;
+		stepBlend = (tB - sB) / fCount;
 		
 		Blending(curBlend);
 		
