@@ -464,9 +464,7 @@ public class cCard : MonoBehaviour
 
 	public Vector3 GetOrgPosition()
 	{
-		Vector3 temp = new Vector3(orgPosX, orgPosY, orgPosZ);
-
-		return temp;
+		return new Vector3(orgPosX, orgPosY, orgPosZ);
 	}
 
 	public void SetAniMoveEx(int fCount, float sx, float sy)
