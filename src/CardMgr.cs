@@ -469,10 +469,9 @@ public class CardMgr : MonoBehaviour
 			if( ff ) {
 				SetFakeAni( fakeSQ ); 
 				cc++;
-				int dd = Random.Range( 1, 100 );
 				// About a 30% chance to stop after one fake swap, so opponents look busy at uneven
 				// rates.
-				if( dd < 30 ) {
+				if( Random.Range( 1, 100 ) < 30 ) {
 					break;
 				}
 			}
@@ -936,8 +935,6 @@ public class CardMgr : MonoBehaviour
 		uint[] susunValue = new uint[3];
 		uint scoreSpFlush, scoreTmp01;
 		
-		int tmpDx;
-		
 		//head-jokbo..
 		for( int i=0; i<5; i++)
 		{
@@ -955,8 +952,7 @@ public class CardMgr : MonoBehaviour
 		//mid-jokbo..
 		for( int i=0; i<5; i++)
 		{
-			tmpDx = 5 + i;
-			tBuff[i] = (uint)playerPocket[tmpDx];
+			tBuff[i] = (uint)playerPocket[5 + i];
 			giant[5 + i] = tBuff[i];
 			sBuff2[i] = tBuff[i];
 		} 
@@ -970,8 +966,7 @@ public class CardMgr : MonoBehaviour
 		//tail-jokbo..
 		for( int i=0; i<3; i++)
 		{
-			tmpDx = 10 + i;
-			tBuff[i] = (uint)playerPocket[tmpDx];
+			tBuff[i] = (uint)playerPocket[10 + i];
 			giant[10 + i] = tBuff[i];
 			sBuff3[i] = tBuff[i];
 		} 
@@ -1110,9 +1105,7 @@ public class CardMgr : MonoBehaviour
 		{
 			bBuff[i] = (uint)playerPocket[playerPos + i];
 		}
-		uint res;
-		res = SPJokbo.GetSPJokboScore( bBuff, 13 );
-		return res;
+		return SPJokbo.GetSPJokboScore( bBuff, 13 );
 	}
 	//----------------------------------------
 	public void ResetJustColorCards()
@@ -1156,8 +1149,7 @@ public class CardMgr : MonoBehaviour
 		if( cardInx < 0 || cardInx > 53 ) {
 			return;
 		}
-		int ppos = player*13 + pos;
-		playerPocket[ppos] = cardInx;
+		playerPocket[player*13 + pos] = cardInx;
 	}
 	public int GetMyCardIndex( int pos )
 	{
