@@ -141,13 +141,13 @@ public class CardMgr : MonoBehaviour
 	
 	void Start ()
 	{
-		string name;
+		string tagID;
 		for( int i=0;i<52;i++ ) {
 			if( i < 13 ) {
 				// Tags "C1".."C13" must match PhasingTagID, which maps them to 101..113. Those
 				// tags need to exist in the project's tag list.
-				name = ("C"+(i+1));
-				cCards[i].SetColliderTagID( name );
+				tagID = ("C"+(i+1));
+				cCards[i].SetColliderTagID( tagID );
 				cCards[i].SetScale( 138, 192, 1 );
 				cCards[i].SetFrame( i+1 );
 			} else {
@@ -453,22 +453,22 @@ public class CardMgr : MonoBehaviour
 		
 		fakeDelay = Random.Range( 1.0f, 3.0f );
 		Instance.isExit = false;
-		bool ff;
-		int cc;
-		cc = 0;
+		bool canFake;
+		int fakeCount;
+		fakeCount = 0;
 		for( int i=0;i<3;i++ )
 		{
-			ff = false;
+			canFake = false;
 			// Only ready players still at the table are shuffled. The player index cycles 1..3 and
 			// skips player 0, the local player.
 			if( playerState[fakeSQ] == 1 && 
 				!SceneMain.Instance.isRemovePlayerCheckFlag(fakeSQ) ) {
-				ff = true;
+				canFake = true;
 			} 
 			
-			if( ff ) {
+			if( canFake ) {
 				SetFakeAni( fakeSQ ); 
-				cc++;
+				fakeCount++;
 				// About a 30% chance to stop after one fake swap, so opponents look busy at uneven
 				// rates.
 				if( Random.Range( 1, 100 ) < 30 ) {
@@ -481,7 +481,7 @@ public class CardMgr : MonoBehaviour
 				fakeSQ = 1;
 		}
 		// If no opponent qualified, the fake animation turns itself off.
-		if( cc == 0 ) {
+		if( fakeCount == 0 ) {
 			activeMode &= ~activeFake;
 		} else {
 			fakeSQ = Random.Range( 1, 3 );
@@ -790,14 +790,14 @@ public class CardMgr : MonoBehaviour
 	// mapLevel : 0=normal, 1=highlight-map
 	void UpdateHitColorFromMap( int mapLevel )
 	{
-		int loop = mapLevel*13;
+		int offset = mapLevel*13;
 		Color setC, orgCol;
 		setC = new Color(0.7f,0.8f,1.0f,1.0f);	// light-blue..
 		orgCol = new Color(1,1,1,1);
 		
 		for( int i=0;i<13;i++ ) 
 		{
-			if( hitCardFlag[loop+i] > 0 ) 
+			if( hitCardFlag[offset+i] > 0 ) 
 				cCards[i].SetTintColor( setC );
 			else 
 				cCards[i].SetTintColor( orgCol );
@@ -861,33 +861,33 @@ public class CardMgr : MonoBehaviour
 		
 		// Ticks come every 0.02 s, and each band of 20 ticks (about 0.4 s) toggles the highlight:
 		// off, on, off, on. At tick 100 the animation ends.
-		int xx = spAniCount / 20;
+		int band = spAniCount / 20;
 		
-		if( xx == 1 ) {
+		if( band == 1 ) {
 			if( spAniCount % 20 == 1 ) {
 				UpdateResetCardColor();
 				PlayerInfo0.Instance.EnableSPJokboOnMaking( false, (int)SPJScore );
 			}
 		}
-		if( xx == 2 ) {
+		if( band == 2 ) {
 			if( spAniCount % 20 == 1 ) {
 				UpdateHitColorFromMap( 1 );
 				PlayerInfo0.Instance.EnableSPJokboOnMaking( true, (int)SPJScore );
 			}
 		}
-		if( xx == 3 ) {
+		if( band == 3 ) {
 			if( spAniCount % 20 == 1 ) {
 				UpdateResetCardColor();
 				PlayerInfo0.Instance.EnableSPJokboOnMaking( false, (int)SPJScore );
 			}
 		}
-		if( xx == 4 ) {
+		if( band == 4 ) {
 			if( spAniCount % 20 == 1 ) {
 				UpdateHitColorFromMap( 1 );
 				PlayerInfo0.Instance.EnableSPJokboOnMaking( true, (int)SPJScore );
 			}
 		}
-		if( xx == 5 ) {
+		if( band == 5 ) {
 			EnableSPAni( false );
 			bActiveSpAni = true;
 		}
@@ -933,7 +933,7 @@ public class CardMgr : MonoBehaviour
 		uint[] sBuff3 = new uint[3];
 		uint[] giant = new uint[13];
 		uint[] susunValue = new uint[3];
-		uint scoreSpFlush, scoreTmp01;
+		uint scoreSpFlush, spScore;
 		
 		//head-jokbo..
 		for( int i=0; i<5; i++)
@@ -1059,11 +1059,11 @@ public class CardMgr : MonoBehaviour
 				tBuff[i] = (uint)playerPocket[i];
 			}
 			
-			scoreTmp01 = SPJokbo.GetSPJokboScore( tBuff, 13 );
+			spScore = SPJokbo.GetSPJokboScore( tBuff, 13 );
 			
 			// These special-hand results override the order rule, so every row is marked as
 			// passing.
-			if( scoreTmp01 == 13 || scoreTmp01 == 1 || scoreTmp01 == 3 || scoreTmp01 == 5 ) {
+			if( spScore == 13 || spScore == 1 || spScore == 3 || spScore == 5 ) {
 				lastOXRule[0] = true;
 				lastOXRule[1] = true;
 				lastOXRule[2] = true;
@@ -1071,8 +1071,8 @@ public class CardMgr : MonoBehaviour
 				DrarezaGameMain.Instance.EnableRuleChecker( true, true, true, true );
 				DrarezaGameMain.Instance.SetRuleOut( 0, false );
 			}
-			if( scoreTmp01 > 0 ) {
-				SPJScore = scoreTmp01;
+			if( spScore > 0 ) {
+				SPJScore = spScore;
 				SPMappingHitCards();
 				// bActiveSpAni stops the highlight from restarting on every swap. It is set back
 				// only when UpdateSPAni finishes.
