@@ -437,15 +437,15 @@ public class PlayerInfo2 : MonoBehaviour
                     mMoney.text = gPTBuffer.GetMoneyString(gold);
                     // Label width times 0.6, halved, plus half the mark's width puts the gold mark
                     // just past the text.
-                    blank = (float)mMoney.width * 0.6f / 2f;
-                    blank += (float)goldMark.width / 2f;
-                    goldMark.transform.localPosition = new Vector3((float)blank-30,(float)0, 0);
+                    blank = mMoney.width * 0.6f / 2f;
+                    blank += goldMark.width / 2f;
+                    goldMark.transform.localPosition = new Vector3(blank-30,0, 0);
                     blank += 14;
 
                     if(silver > 0)
                     {
                         ulSilverMoney.text = gPTBuffer.GetMoneyString(silver);
-                        blank += (float)ulSilverMoney.width * 0.6f + (float)goldMark.width;
+                        blank += ulSilverMoney.width * 0.6f + goldMark.width;
                         ulSilverMoney.transform.localPosition = new Vector3( mMoney.transform.localPosition.x + blank-30,
                             ulSilverMoney.transform.localPosition.y, ulSilverMoney.transform.localPosition.z);
 
@@ -453,7 +453,7 @@ public class PlayerInfo2 : MonoBehaviour
                         // silver label.
                         blank = goldMark.transform.localPosition.x + ulSilverMoney.width * 0.6f;
                         blank += ussilverMark.width + 5;
-                        ussilverMark.transform.localPosition = new Vector3( (float)blank-3,(float)0, 0);
+                        ussilverMark.transform.localPosition = new Vector3( blank-3,0, 0);
                     }
                     else
                     {
@@ -469,9 +469,9 @@ public class PlayerInfo2 : MonoBehaviour
 
                     ulSilverMoney.transform.localPosition = new Vector3(posGold[0],posGold[1],posGold[2]);
                     ulSilverMoney.text = gPTBuffer.GetMoneyString(silver);
-                    blank = (float)ulSilverMoney.width * 0.6f / 2f;
-                    blank += (float)ussilverMark.width / 2f;
-                    ussilverMark.transform.localPosition = new Vector3((float)blank-3,(float)0, 0);
+                    blank = ulSilverMoney.width * 0.6f / 2f;
+                    blank += ussilverMark.width / 2f;
+                    ussilverMark.transform.localPosition = new Vector3(blank-3,0, 0);
                 }
             }
             else
@@ -485,9 +485,9 @@ public class PlayerInfo2 : MonoBehaviour
                 goldMark.enabled = true;
 
                 mMoney.text = gPTBuffer.GetMoneyString(gold);
-                blank = (float)mMoney.width * 0.6f / 2f;
-                blank += (float)goldMark.width / 2f;
-                goldMark.transform.localPosition = new Vector3((float)blank,(float)0, 0);
+                blank = mMoney.width * 0.6f / 2f;
+                blank += goldMark.width / 2f;
+                goldMark.transform.localPosition = new Vector3(blank,0, 0);
 
             }
 		}
@@ -795,7 +795,7 @@ public class PlayerInfo2 : MonoBehaviour
 				AniTickMgr.Instance.SetAniMoveSeek(cScore[startSprite].gameObject, 10, 0f, 20, AniTickMgr.Instance.aniEx_OneTurn);
 				// Each glyph is removed on its own timer, 0.1 s later than the one before,
 				// starting at 1.2 s.
-				AniTickMgr.Instance.EnableActiveTimerMode(cScore[startSprite].gameObject, true, AniTickMgr.Instance.aniAutoDel, 1.2f + (float)inx*0.1f);
+				AniTickMgr.Instance.EnableActiveTimerMode(cScore[startSprite].gameObject, true, AniTickMgr.Instance.aniAutoDel, 1.2f + inx*0.1f);
 			}
 			startSprite++;
 		}

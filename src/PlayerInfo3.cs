@@ -113,7 +113,7 @@ public class PlayerInfo3 : MonoBehaviour {
 	void  CreatePrefab( int startInx, int entry)  {
 		for( int j = 0; j < entry; j++)  {
 			Score[startInx+j] = NGUITools.AddChild( panelScore.gameObject, pfNum);
-			cScore[startInx+j] = (GameCellNum)Score[startInx+j].GetComponent<GameCellNum>();		
+			cScore[startInx+j] = Score[startInx+j].GetComponent<GameCellNum>();		
 		}
 	}
 	

@@ -702,7 +702,7 @@ public class PlayerInfo0 : MonoBehaviour
 	public void EnableAniJokbo()
 	{
 		if( mJokbo.enabled == true ) {
-			DrarezaGameMain.Instance.AniObjectTypeA( mJokbo.gameObject,(int)((int)AniTickMgr.aniDirectMode.aniD_Right),2.0f,0.0f,20.0f,1.0f,2.0f );
+			DrarezaGameMain.Instance.AniObjectTypeA( mJokbo.gameObject,(int)AniTickMgr.aniDirectMode.aniD_Right,2.0f,0.0f,20.0f,1.0f,2.0f );
 		}	
 	}
 	
