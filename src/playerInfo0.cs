@@ -578,7 +578,7 @@ public class PlayerInfo0 : MonoBehaviour
 
 	public void ReadyAniEJokbo( int spJokbo )
 	{
-		if( (int)gPTBuffer.curLanguage == 0 ) 
+		if( gPTBuffer.curLanguage == LANGUAGE.ENGLISH ) 
 			mTEJokboAni.spriteName = "TEJokbo0";	// init to North Jokbo
 		else
 		{
@@ -612,10 +612,10 @@ public class PlayerInfo0 : MonoBehaviour
 		// Resetting the frame count restarts the cycle from digit 0 whichever way the animation is
 		// switched.
 		aniTEJokboFrame = 0;
-		if( onOff == true ) activeMode |=  0x00000001;
-		else				activeMode &= ~0x00000001u;
+		if( onOff == true ) activeMode |=  aniTEJokbo;
+		else				activeMode &= ~aniTEJokbo;
 
-		if( (int)gPTBuffer.curLanguage == 0 ) 
+		if( gPTBuffer.curLanguage == LANGUAGE.ENGLISH ) 
 			mTEJokboAni.spriteName = "TEJokbo0";	// init to North Jokbo
 		else
 		{
@@ -636,16 +636,16 @@ public class PlayerInfo0 : MonoBehaviour
 		mAllKillAni.enabled = onOff;
 		
 		aniAllKillFrame = 0;
-		if( onOff == true ) activeMode |=  0x00000002;
-		else				activeMode &= ~0x00000002u;
+		if( onOff == true ) activeMode |=  aniAllKill;
+		else				activeMode &= ~aniAllKill;
 	}
 	
 	void EnableAniTie( bool onOff )
 	{
 		mTie.gameObject.SetActive(onOff);
 		aniRFrame = 0;
-		if( onOff == true ) activeMode |=  0x00000004;
-		else				activeMode &= ~0x00000004u;
+		if( onOff == true ) activeMode |=  aniTie;
+		else				activeMode &= ~aniTie;
 	}
 	
 	void EnableAniWin( bool onOff )
@@ -653,11 +653,11 @@ public class PlayerInfo0 : MonoBehaviour
 		mWin.gameObject.SetActive(onOff);
 		aniRFrame = 0;
 		if( onOff == true ) {
-			activeMode |=  0x00000008;
+			activeMode |=  aniWin;
 			// The winning-hand mark slides only if EnableJokbo has already shown it.
 			EnableAniJokbo();
 		} else {
-			activeMode &= ~0x00000008u;
+			activeMode &= ~aniWin;
 		}
 	}
 	
@@ -714,7 +714,7 @@ public class PlayerInfo0 : MonoBehaviour
 		if( onOff == true ) {
 			if( level > 0 && level <= 13 )
 				mJokbo.spriteName = "F_JSP" + (level-1).ToString();
-			if( (int)gPTBuffer.curLanguage == 0 )
+			if( gPTBuffer.curLanguage == LANGUAGE.ENGLISH )
 				mJokbo.spriteName = "F_Jackpot";
 			mJokbo.width = 180;
 			mJokbo.height = 28;
@@ -726,11 +726,11 @@ public class PlayerInfo0 : MonoBehaviour
 	public void EnableSPJokboOnMaking( bool onOff, int level )
 	{
 		if( onOff == true ) {
-			// Levels 1-13 map to F_JSP0-F_JSP12; language 0 then overrides any of them with the
+			// Levels 1-13 map to F_JSP0-F_JSP12; English then overrides any of them with the
 			// jackpot sprite.
 			if( level > 0 && level <= 13 ) 
 				uSPJokbo.spriteName = "F_JSP" + (level-1).ToString();
-			if( (int)gPTBuffer.curLanguage == 0 ) 
+			if( gPTBuffer.curLanguage == LANGUAGE.ENGLISH ) 
 				uSPJokbo.spriteName = "F_Jackpot";
 		}
 		uSPJokbo.enabled = onOff;
