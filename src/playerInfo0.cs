@@ -762,7 +762,7 @@ public class PlayerInfo0 : MonoBehaviour
         string valStr;
         long lScore = score / 100;
         long sScore = score % 100;
-        bool  isSilver = false;
+        bool  isGold = false;
 
 		// At 10000 or more whole units the remainder is dropped, so the score shows only the G
 		// part; e.g. score 1234567 gives lScore 12345 and no S digits.
@@ -771,7 +771,7 @@ public class PlayerInfo0 : MonoBehaviour
 		}
 
         if( lScore > 0 ) {
-            isSilver = true;
+            isGold = true;
             valStr = gPTBuffer.GetMoneyString(lScore) + "G";
             if( sScore > 0 )
 	            valStr = valStr + sScore.ToString() + "S";
@@ -791,7 +791,7 @@ public class PlayerInfo0 : MonoBehaviour
 
         int length = valStr.Length;
 		if( length > 15 ) length = 15;
-		isSilver = false;
+		isGold = false;
         // Characters are walked from the last one backwards, filling cells from index 14 down to 0
         // and moving left, so the string is right-aligned at scoreX. Only the first 15 cells are
         // used; a longer string is cut to its first 15 characters before the walk.
@@ -800,9 +800,9 @@ public class PlayerInfo0 : MonoBehaviour
     		int  buffIndex = (length - 1) - i;
     		                      
 			string FontName = "NB";
-			// isSilver is reset to false before the walk, so digits after the G (the S part, read
+			// isGold is reset to false before the walk, so digits after the G (the S part, read
 			// first) use NB and the flip at 'G' makes the whole-unit digits use NG.
-			if( isSilver ) FontName = "NG";
+			if( isGold ) FontName = "NG";
     		if( valStr[buffIndex] == '0' )	{	cScore[index].SetFrame(FontName,0);		}			            
     		
     		else if( valStr[buffIndex] == '1' )	{	cScore[index].SetFrame(FontName,1);		}			                       
@@ -829,7 +829,7 @@ public class PlayerInfo0 : MonoBehaviour
 
     		else if( valStr[buffIndex] == '+' )	{	cScore[index].SetFrame("NG",11); 		}
 
-    		else if( valStr[buffIndex] == 'G' )	{	cScore[index].SetFrame(13);			isSilver = !isSilver;		}
+    		else if( valStr[buffIndex] == 'G' )	{	cScore[index].SetFrame(13);			isGold = !isGold;		}
     
     		else if( valStr[buffIndex] == 'S' )	{	cScore[index].SetFrame(14);		}
 
