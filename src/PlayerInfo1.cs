@@ -326,8 +326,8 @@ public class PlayerInfo1 : MonoBehaviour
         int aniframe = ((aniTEJokboFrame >> 1) % 4);
         // The last character of the current sprite name is replaced with the frame digit. This
         // relies on the name ending in one digit, as the names set in EnableAniEJokbo do.
-        string frames = mTEJokboAni.spriteName.Substring(0, mTEJokboAni.spriteName.Length - 1);
-        mTEJokboAni.spriteName = frames + aniframe.ToString();
+        string baseName = mTEJokboAni.spriteName.Substring(0, mTEJokboAni.spriteName.Length - 1);
+        mTEJokboAni.spriteName = baseName + aniframe.ToString();
     }
 
     float frameAllKillTick = 0.0f;
@@ -782,10 +782,10 @@ public class PlayerInfo1 : MonoBehaviour
         // The sign is kept in gscore and the digits are built from the absolute value.
         if (score < 0) score = -score;
 
-        string temp;
+        string scoreText;
         long gold = score / 100;
         long silver = score % 100;
-        bool colorset = false;
+        bool isGold = false;
 
         // From 10,000 gold up the silver part is left out, to keep the string short.
         if (gold >= 10000)
@@ -797,82 +797,82 @@ public class PlayerInfo1 : MonoBehaviour
         {
             // The first run of digits uses the gold font "NG". The 'G' character flips this flag,
             // so the silver digits after it use "NB". With no gold, every digit is "NB".
-            colorset = true;
-            temp = gPTBuffer.GetMoneyString(gold) + 'G';
-            if (silver > 0) temp = temp + silver.ToString() + 'S';
+            isGold = true;
+            scoreText = gPTBuffer.GetMoneyString(gold) + 'G';
+            if (silver > 0) scoreText = scoreText + silver.ToString() + 'S';
         } else
         {
-            temp = silver.ToString() + 'S';
+            scoreText = silver.ToString() + 'S';
         }
 
         if (gscore < 0)
         {
-            temp = '-' + temp;
+            scoreText = '-' + scoreText;
         } else
         {
-            temp = '+' + temp;
+            scoreText = '+' + scoreText;
         }
 
-        int len = temp.Length;
+        int len = scoreText.Length;
         // Only the first 15 cells are ever used, so longer strings are cut off at 15 characters.
         if (len > 15) len = 15;
 
         for (int i = 0; i < len; i++)
         {
             string frame = "NB";
-            if (colorset) frame = "NG";
+            if (isGold) frame = "NG";
 
-            if (temp[i] == '0')
+            if (scoreText[i] == '0')
             {
                 cScore[scoreIndex].SetFrame(frame, 0);
-            } else if (temp[i] == '1')
+            } else if (scoreText[i] == '1')
             {
                 cScore[scoreIndex].SetFrame(frame, 1);
-            } else if (temp[i] == '2')
+            } else if (scoreText[i] == '2')
             {
                 cScore[scoreIndex].SetFrame(frame, 2);
-            } else if (temp[i] == '3')
+            } else if (scoreText[i] == '3')
             {
                 cScore[scoreIndex].SetFrame(frame, 3);
-            } else if (temp[i] == '4')
+            } else if (scoreText[i] == '4')
             {
                 cScore[scoreIndex].SetFrame(frame, 4);
-            } else if (temp[i] == '5')
+            } else if (scoreText[i] == '5')
             {
                 cScore[scoreIndex].SetFrame(frame, 5);
-            } else if (temp[i] == '6')
+            } else if (scoreText[i] == '6')
             {
                 cScore[scoreIndex].SetFrame(frame, 6);
-            } else if (temp[i] == '7')
+            } else if (scoreText[i] == '7')
             {
                 cScore[scoreIndex].SetFrame(frame, 7);
-            } else if (temp[i] == '8')
+            } else if (scoreText[i] == '8')
             {
                 cScore[scoreIndex].SetFrame(frame, 8);
-            } else if (temp[i] == '9')
+            } else if (scoreText[i] == '9')
             {
                 cScore[scoreIndex].SetFrame(frame, 9);
-            } else if (temp[i] == ',')
+            } else if (scoreText[i] == ',')
             {
                 cScore[scoreIndex].SetFrame(frame, 10);
-            } else if (temp[i] == '-')
+            } else if (scoreText[i] == '-')
             {
                 cScore[scoreIndex].SetFrame("NB", 12);
-            } else if (temp[i] == '+')
+            } else if (scoreText[i] == '+')
             {
                 cScore[scoreIndex].SetFrame("NG", 11);
-            } else if (temp[i] == 'G')
+            } else if (scoreText[i] == 'G')
             {
                 cScore[scoreIndex].SetFrame(13);
-                colorset = !colorset;
-            } else if (temp[i] == 'S')
+                isGold = !isGold;
+            } else if (scoreText[i] == 'S')
             {
                 cScore[scoreIndex].SetFrame(14);
             }
 
             // A comma is drawn 6 units left of the cursor and advances the cursor by 13 in total,
             // not the 30 used for other characters.
-            if (temp[i] == ',')
+            if (scoreText[i] == ',')
             {
                 x -= 6;
                 cScore[scoreIndex].SetPosition(x, y, 0f);
