@@ -717,7 +717,7 @@ public class PlayerInfo2 : MonoBehaviour
 		ResetScore();
 		if(onOff == false)return;
 		
-		long temp = score;
+		long orgScore = score;
 		float posX = scoreX;
 		float posY = scoreY;
 		int startSprite = 0;
@@ -744,7 +744,7 @@ public class PlayerInfo2 : MonoBehaviour
 		}
 		
 		// The sign comes from the original value, because score was made positive above.
-		if(temp < 0)sScore = "-" + sScore;
+		if(orgScore < 0)sScore = "-" + sScore;
 		else		sScore = "+" + sScore;
 		int len = sScore.Length;
 		// Capped at 15 glyphs, the size of the first bank. Extra glyphs are not drawn.
