@@ -387,8 +387,8 @@ public class PlayerInfo3 : MonoBehaviour {
 		// Frame changes every second tick of 0.1 s and cycles 0-3. The last character of the
 		// sprite name is swapped, so every sprite name must end in a single digit.
 		int fram = (aniTEJokboFrame/2)%4;
-		string str = mTEJokboAni.spriteName.Substring(0, mTEJokboAni.spriteName.Length-1);
-		mTEJokboAni.spriteName = str + fram.ToString();
+		string baseName = mTEJokboAni.spriteName.Substring(0, mTEJokboAni.spriteName.Length-1);
+		mTEJokboAni.spriteName = baseName + fram.ToString();
 	}
 	
 	void  UpdateAniAllKill()  {
@@ -560,16 +560,16 @@ public class PlayerInfo3 : MonoBehaviour {
 			return;
 		
 		if( index < 10)  {
-			int ii = index+1;
+			int avataIndex = index+1;
 			mAvata.enabled = false;
 		}
 		else if( index < 20)  {
-			int ii = index-9;
+			int avataIndex = index-9;
 			mAvata.enabled = false;
 		}
 		else {
-			int ii = index-19;
-			mAvata.spriteName = "CT"+ii;
+			int avataIndex = index-19;
+			mAvata.spriteName = "CT"+avataIndex;
 			
 			mAvata.enabled = true;
 			mAvataTex.enabled = false;
@@ -806,14 +806,14 @@ public class PlayerInfo3 : MonoBehaviour {
 		string view;
 		long gold = score / 100;
 		long silver = score % 100;
-		bool tType = false;
+		bool isGold = false;
 
 		if(gold >= 10000)
 			silver = 0;
 
 		if(gold > 0)
 		{
-			tType = true;
+			isGold = true;
 			view = gPTBuffer.GetMoneyString(gold) + "G";
 			if(silver > 0)
 				view += silver.ToString() + "S";
@@ -833,31 +833,31 @@ public class PlayerInfo3 : MonoBehaviour {
 			max = 15;
 
 		for(int i = 0; i < max; i++) {
-			string w = "NB";
-			if(tType)
-				w = "NG";
+			string frame = "NB";
+			if(isGold)
+				frame = "NG";
 			if( view[i] == '0')
-				cScore[j].SetFrame(w, 0);
+				cScore[j].SetFrame(frame, 0);
 			else if( view[i] == '1')
-				cScore[j].SetFrame(w, 1);
+				cScore[j].SetFrame(frame, 1);
 			else if( view[i] == '2')
-				cScore[j].SetFrame(w, 2);
+				cScore[j].SetFrame(frame, 2);
 			else if( view[i] == '3')
-				cScore[j].SetFrame(w, 3);
+				cScore[j].SetFrame(frame, 3);
 			else if( view[i] == '4')
-				cScore[j].SetFrame(w, 4);
+				cScore[j].SetFrame(frame, 4);
 			else if( view[i] == '5')
-				cScore[j].SetFrame(w, 5);
+				cScore[j].SetFrame(frame, 5);
 			else if( view[i] == '6')
-				cScore[j].SetFrame(w, 6);
+				cScore[j].SetFrame(frame, 6);
 			else if( view[i] == '7')
-				cScore[j].SetFrame(w, 7);
+				cScore[j].SetFrame(frame, 7);
 			else if( view[i] == '8')
-				cScore[j].SetFrame(w, 8);
+				cScore[j].SetFrame(frame, 8);
 			else if( view[i] == '9')
-				cScore[j].SetFrame(w, 9);
+				cScore[j].SetFrame(frame, 9);
 			else if( view[i] == ',')
-				cScore[j].SetFrame(w, 10);
+				cScore[j].SetFrame(frame, 10);
 			else if( view[i] == '-')
 				cScore[j].SetFrame("NB", 12);
 			else if( view[i] == '+')
@@ -866,7 +866,7 @@ public class PlayerInfo3 : MonoBehaviour {
 				cScore[j].SetFrame(13);
 				// Digits after the G use the other colour set, so silver digits drawn after gold
 				// switch back to NB.
-				tType = !tType;
+				isGold = !isGold;
 			}
 			else if( view[i] == 'S')
 				cScore[j].SetFrame(14);
