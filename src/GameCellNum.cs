@@ -373,7 +373,7 @@ public class GameCellNum : MonoBehaviour {
 		curRot = sRot;
 		// The start angle is applied now and then undone in equal negative steps; 90 degrees over
 		// 9 steps turns back 10 degrees a step.
-		stepRot = sRot / (float)fCount;
+		stepRot = sRot / fCount;
 		stepRot = -stepRot;
 
 		transform.Rotate(new Vector3(0,0,1) * curRot);
