@@ -665,8 +665,7 @@ public class CellStar : MonoBehaviour {
 	}
 	
 	private void SetEFondFrame() {
-		string strFrame = "EFond" + efondIndex;
-		spr.spriteName =  strFrame;
+		spr.spriteName =  "EFond" + efondIndex;
 	}
 
 	private void SetEFondScaleRate(float scale) {
@@ -729,8 +728,7 @@ public class CellStar : MonoBehaviour {
 	}
 	
 	private void SetFireFrame() {
-		string strFrame = "Fire" + fireIndex;
-		spr.spriteName =  strFrame;
+		spr.spriteName =  "Fire" + fireIndex;
 	}
 
 	private void SetFireScaleRate(float scale) {
@@ -779,8 +777,7 @@ public class CellStar : MonoBehaviour {
 	}
 	
 	private void SetBoomFrame() {
-		string strFrame = "boom" + boomIndex;
-		spr.spriteName =  strFrame;
+		spr.spriteName =  "boom" + boomIndex;
 	}
 
 	private void SetBoomScaleRate(float scale) {
