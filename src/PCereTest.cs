@@ -60,7 +60,7 @@ public class PCereTest : MonoBehaviour
 	
 	/// <summary>
 	/// Runs at most every 0.5 s, and each player with a count left gets one burst per tick.
-	/// noActive is set when any burst played, so the mode switches off one tick after the last
+	/// anyBurst is set when any burst played, so the mode switches off one tick after the last
 	/// burst.
 	/// </summary>
 	void Update_AllKill()
@@ -70,16 +70,16 @@ public class PCereTest : MonoBehaviour
 			return;
 		aniAllKillTick = 0;
 
-		bool noActive = false;
+		bool anyBurst = false;
 		for(int i = 0; i < nPlayers; i++) {
 			if(aniAllKill[i] > 0) {
 				aniAllKill[i]--;
 				NGUITools.AddChild(upPlayers[i].gameObject, pfAllKill);
-				noActive = true;
+				anyBurst = true;
 			}
 		}
 		
-		if (!noActive)
+		if (!anyBurst)
 			activeMode &= ~activeAllKill;
 	}
 
