@@ -5,7 +5,7 @@ public class PCle_Win : MonoBehaviour
 	public static PCle_Win Instance;
 	
 	float frameTick;
-	float frameCount;
+	float emitTimeLeft;
 	
 	void Awake()
 	{
@@ -17,14 +17,14 @@ public class PCle_Win : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Every 3 s emission turns on and frameCount turns it off 1 s later, so it emits from 3 to 4
+	/// Every 3 s emission turns on and emitTimeLeft turns it off 1 s later, so it emits from 3 to 4
 	/// s, 6 to 7 s, and so on.
 	/// </summary>
 	void Update () {
 		
-		if (frameCount > 0) {
-			frameCount -= Time.deltaTime;
-			if (frameCount <= 0)
+		if (emitTimeLeft > 0) {
+			emitTimeLeft -= Time.deltaTime;
+			if (emitTimeLeft <= 0)
 				EnableAction(false);
 		}
 		
@@ -39,7 +39,7 @@ public class PCle_Win : MonoBehaviour
 	public void EnableAction(bool onOff)
 	{
 		if (onOff)
-			frameCount = 1.0f;
+			emitTimeLeft = 1.0f;
 		particleEmitter.emit = onOff;
 	}
 }
