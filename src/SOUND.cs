@@ -186,9 +186,9 @@ public class SOUND : MonoBehaviour
     /// </summary>
     public void SetMWInx(int inx)
     {
-        MWInto = inx;
+        MWInx = inx;
     }
-    private int MWInto = 0;
+    private int MWInx = 0;
 
     /// <summary>
     /// Plays an already resolved index with no range check, no loading and no queueing; delay is
@@ -229,17 +229,17 @@ public class SOUND : MonoBehaviour
                 GameLoad();
         }
 
-        int flashcnt = 0;
+        int setSpan = 0;
         int inx = (int)idx;
         // Only result voices at or after MW_R_W1 are shifted by voice set and random variant;
         // every earlier index plays its own clip unchanged.
         if (idx >= SOUNDIDX.MW_R_W1)
         {
             // Each voice set spans 67 consecutive indices from MW_R_W1, so set n starts at MW_R_W1
-            // + n * 67. With MWInto = 1 and idx = MW_R_W1 the slot is MW_R_W1 + 67; the enum
+            // + n * 67. With MWInx = 1 and idx = MW_R_W1 the slot is MW_R_W1 + 67; the enum
             // layout of each set must keep that stride.
-            flashcnt = 66 + 1;
-            inx += MWInto * flashcnt;
+            setSpan = 66 + 1;
+            inx += MWInx * setSpan;
 
             int cnt = GetRandomKinds(idx);
             if (cnt > 1)
@@ -251,7 +251,7 @@ public class SOUND : MonoBehaviour
             }
         }
 
-        // The shifted index can pass the end of the clip table when MWInto or the variant offset
+        // The shifted index can pass the end of the clip table when MWInx or the variant offset
         // is too large; such requests return false instead of indexing out of range.
         if (inx >= (int)SOUNDIDX.MAX)
             return false;
