@@ -182,7 +182,7 @@ public class MAIN_SOUND : MonoBehaviour
             stMAIN_BOOKING ibook = new stMAIN_BOOKING();
             ibook.m_ch = ch;
             ibook.m_delay = delay;
-            ibook.m_idx = (MAIN_SOUNDIDX)nidx;
+            ibook.m_idx = idx;
             ibook.m_loop = loop;
 
             lock (lbookingList)
