@@ -15,14 +15,14 @@ public class GTEXT {
 		TextAsset textFile = (TextAsset)Resources.Load( szFile, typeof(TextAsset) );		
 		if( textFile != null ) {
 			ltext = new List<string>();
-			char[] cTemp = new char[] {'\r', '\n'};
-			string[]	szTemp = textFile.text.Split(cTemp,System.StringSplitOptions.RemoveEmptyEntries);
-			for( int i=0; i < szTemp.Length; i++ ) {					
-				char[] cTemp2 = new char[] {',','\t'};
-				string szTemp2 = szTemp[i];
-				string[] szTemp3 = szTemp2.Split(cTemp2,2,System.StringSplitOptions.RemoveEmptyEntries);
-				string szTemp4 = szTemp3.Length > 1 ? szTemp3[1].Trim() : string.Empty;
-				if( szTemp4 != string.Empty ) ltext.Add(szTemp4);
+			char[] cLineEnds = new char[] {'\r', '\n'};
+			string[]	szLines = textFile.text.Split(cLineEnds,System.StringSplitOptions.RemoveEmptyEntries);
+			for( int i=0; i < szLines.Length; i++ ) {					
+				char[] cSeparators = new char[] {',','\t'};
+				string szLine = szLines[i];
+				string[] szParts = szLine.Split(cSeparators,2,System.StringSplitOptions.RemoveEmptyEntries);
+				string szText = szParts.Length > 1 ? szParts[1].Trim() : string.Empty;
+				if( szText != string.Empty ) ltext.Add(szText);
 			}			
 		} else {
 			return false;
