@@ -35,8 +35,7 @@ public class S_CARDINFO
         PKMAKER.make_Long(buff, nSize);
 		for(int i=0; i<nSize; i++)
 		{
-			stCARDINFO _lCARD    = lCARD[i];
-			_lCARD.get(buff);
+			lCARD[i].get(buff);
 		}
 		// Only the first _nAddPos bytes of the buffer array are sent, as those are the ones
 		// actually written.
@@ -55,8 +54,7 @@ public class S_CARDINFO
 		nSTEP               = 0;
         for (int i = 0; i < lCARD.Count; i++)
         {
-            stCARDINFO cardInfo = lCARD[i];
-            cardInfo.clear();
+            lCARD[i].clear();
         }
         lCARD.Clear();
 	}
@@ -155,8 +153,7 @@ public class R_CARDINFO
 	{
         for (int i = 0; i < lCARD.Count; i++)
         {
-            stCARDINFO cardInfo = lCARD[i];
-            cardInfo.clear();
+            lCARD[i].clear();
         }                                                                                                                
 		lCARD.Clear();
 	}
