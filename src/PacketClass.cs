@@ -138,9 +138,9 @@ public class R_CARDINFO
         nSize = PKMAKER.get_Long(bBuffer);
 		for(int i=0; i<nSize; i++)
 		{
-			stCARDINFO _lCARD    = new stCARDINFO();
-			_lCARD.set(bBuffer);
-			lCARD.Add(_lCARD);
+			stCARDINFO cardInfo = new stCARDINFO();
+			cardInfo.set(bBuffer);
+			lCARD.Add(cardInfo);
 		}
 	}
 	
