@@ -63,7 +63,7 @@ public class Panel_Invite : MonoBehaviour {
 	{
 		// Each row is a child of the grid, so Reposition must be called after adding rows to lay
 		// them out.
-		GameObject users = NGUITools.AddChild(objGrid.gameObject,this.pfIvUser) as GameObject;
+		GameObject users = NGUITools.AddChild(objGrid.gameObject,this.pfIvUser);
 		IvIserItem userItem = users.GetComponent("IvIserItem") as IvIserItem;
 		userItem.SetID(id);
 		// In a virtual room the row's money mark is switched to "VGold" before the amount is set.
@@ -80,10 +80,9 @@ public class Panel_Invite : MonoBehaviour {
 		// the list under the index.
 		for(int k=0; k < IvUsers.Count; k++)
 		{
-			GameObject users = IvUsers[k] as GameObject;
+			GameObject users = IvUsers[k];
 			IvIserItem object_id = users.GetComponent("IvIserItem") as IvIserItem;
-			string getID = object_id.GetID();
-			if(getID.Equals(id))
+			if(object_id.GetID().Equals(id))
 			{
 				DestroyImmediate(users.gameObject);
 				IvUsers.Remove(users);
@@ -103,8 +102,7 @@ public class Panel_Invite : MonoBehaviour {
 		// selection survives.
 		for(int k=0; k < IvUsers.Count; k++)
 		{
-			GameObject users = IvUsers[k] as GameObject;
-			DestroyImmediate(users.gameObject);
+			DestroyImmediate(IvUsers[k].gameObject);
 		}
 		IvUsers.Clear();
 		IvUsers = new List<GameObject>();
