@@ -63,14 +63,14 @@ public class Panel_Invite : MonoBehaviour {
 	{
 		// Each row is a child of the grid, so Reposition must be called after adding rows to lay
 		// them out.
-		GameObject users = NGUITools.AddChild(objGrid.gameObject,this.pfIvUser);
-		IvIserItem userItem = users.GetComponent("IvIserItem") as IvIserItem;
+		GameObject userRow = NGUITools.AddChild(objGrid.gameObject,this.pfIvUser);
+		IvIserItem userItem = userRow.GetComponent("IvIserItem") as IvIserItem;
 		userItem.SetID(id);
 		// In a virtual room the row's money mark is switched to "VGold" before the amount is set.
 		if(SceneMain.Instance.isVirtualRoom()) userItem.SetGMarkName("VGold");
 		userItem.SetMoney(money);
 
-		IvUsers.Add(users);	
+		IvUsers.Add(userRow);	
 	}
 
 	// 유저지우기
@@ -80,12 +80,12 @@ public class Panel_Invite : MonoBehaviour {
 		// the list under the index.
 		for(int k=0; k < IvUsers.Count; k++)
 		{
-			GameObject users = IvUsers[k];
-			IvIserItem object_id = users.GetComponent("IvIserItem") as IvIserItem;
-			if(object_id.GetID().Equals(id))
+			GameObject userRow = IvUsers[k];
+			IvIserItem userItem = userRow.GetComponent("IvIserItem") as IvIserItem;
+			if(userItem.GetID().Equals(id))
 			{
-				DestroyImmediate(users.gameObject);
-				IvUsers.Remove(users);
+				DestroyImmediate(userRow.gameObject);
+				IvUsers.Remove(userRow);
 				break;
 			}
 		}
