@@ -35,11 +35,11 @@ public class IvIserItem : MonoBehaviour
 	/// </summary>
 	public void SetMoney (long money)
 	{
-        long sName = money / 100;
-        long sCoin = money % 100;
-        if (sName >= 10000)
+        long sGold = money / 100;
+        long sSilver = money % 100;
+        if (sGold >= 10000)
         {
-		    ulGold.text = gPTBuffer.GetMoneyString (sName);
+		    ulGold.text = gPTBuffer.GetMoneyString (sGold);
             ulGold.enabled = true;
             usGMark.enabled = true;
             ulSilver.enabled = false;
@@ -47,9 +47,9 @@ public class IvIserItem : MonoBehaviour
         }
         else
         {
-            if (sName > 0)
+            if (sGold > 0)
             {
-		        ulGold.text = gPTBuffer.GetMoneyString (sName);
+		        ulGold.text = gPTBuffer.GetMoneyString (sGold);
                 ulGold.enabled = true;
                 usGMark.enabled = true;
             }
@@ -58,7 +58,7 @@ public class IvIserItem : MonoBehaviour
                 ulGold.enabled = false;
                 usGMark.enabled = false;
             }
-		    ulSilver.text = gPTBuffer.GetMoneyString (sCoin);
+		    ulSilver.text = gPTBuffer.GetMoneyString (sSilver);
             ulSilver.enabled = true;
             usSMark.enabled = true;
         }
