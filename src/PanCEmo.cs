@@ -93,8 +93,8 @@ public class PanCEmo:MonoBehaviour{
         mFace.enabled                   = onOff;
     }
 
-    public void SetOptionGround(int sVec){
-        mode                    = sVec;
+    public void SetOptionGround(int nMode){
+        mode                    = nMode;
         SetGround();
     }
 }
