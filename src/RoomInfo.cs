@@ -55,8 +55,8 @@ public class RoomInfo : MonoBehaviour {
 		if( cutNowTime == 0)
 			return false;
 
-		int dirt = (int) (Time.realtimeSinceStartup-cutTimeStartTick);
-		int cut = cutNowTime - dirt;
+		int elapsed = (int) (Time.realtimeSinceStartup-cutTimeStartTick);
+		int cut = cutNowTime - elapsed;
 		if( cut < 0) 
 			return true;
 		return false;
