@@ -23,7 +23,7 @@ public class EquipItems : MonoBehaviour
 
 			// _LastDoNotUse marks the end of the quality range. Random.Range with int arguments
 			// never returns the maximum, so this last value is never picked.
-			int b = (int)(InvGameItem.Quality._LastDoNotUse);
+			int qualityLevels = (int)(InvGameItem.Quality._LastDoNotUse);
 
 			for (int i = 0, imax = itemIDs.Length; i < imax; ++i)
 			{
@@ -33,7 +33,7 @@ public class EquipItems : MonoBehaviour
 				if (bi != null)
 				{
 					InvGameItem item = new InvGameItem(itemID, bi);
-					item.quality = (InvGameItem.Quality)UnityEngine.Random.Range(0, b);
+					item.quality = (InvGameItem.Quality)UnityEngine.Random.Range(0, qualityLevels);
 					item.itemLevel = NGUITools.RandomRange(bi.minItemLevel, bi.maxItemLevel);
 					eq.Equip(item);
 				}
