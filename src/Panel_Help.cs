@@ -210,16 +210,16 @@ public bool EnableBox(bool onOff, int pos)
 		// background flipped. For example pos 10 gives y 160, and pos 4 gives y 160 as well.
 		if(pos > 4)
 		{
-			float offsetX = -(pos - 10) * 50;
+			float offsetY = -(pos - 10) * 50;
 
-			this.upBox.transform.localPosition = new Vector3(100.0f, 160.0f - offsetX, this.boxPos[2]);
+			this.upBox.transform.localPosition = new Vector3(100.0f, 160.0f - offsetY, this.boxPos[2]);
 			this.upBoxGnd.transform.localRotation = new Quaternion(this.boxGndQ.x, this.boxGndQ.y, this.boxGndQ.z, this.boxGndQ.w);
 		}
 		else
 		{
-			float offsetX = -(pos - 4) * 50;
+			float offsetY = -(pos - 4) * 50;
 
-			this.upBox.transform.localPosition = new Vector3(200.0f, 160.0f - offsetX, this.boxPos[2]);
+			this.upBox.transform.localPosition = new Vector3(200.0f, 160.0f - offsetY, this.boxPos[2]);
 			this.upBoxGnd.transform.localRotation = new Quaternion(this.boxGndQ.x, this.boxGndQ.y, this.boxGndQ.z, this.boxGndQ.w);
 			// Flips the background 180 degrees on Y, starting from the rotation stored in Awake,
 			// so the arrow points toward the other column.
