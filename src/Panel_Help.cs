@@ -118,12 +118,12 @@ void Update()
 		}
 		else
 		{
-			// Mirrors the open curve: fadeCount 19 gives id 1, at (40,20) and scale 0.9, and
-			// fadeCount 11 gives id 9, at (360,180) and scale 0.1.
-			int id = 20 - this.fadeCount;
+			// Mirrors the open curve: fadeCount 19 gives step 1, at (40,20) and scale 0.9, and
+			// fadeCount 11 gives step 9, at (360,180) and scale 0.1.
+			int step = 20 - this.fadeCount;
 
-			this.upMain.transform.localPosition = new Vector3(id * 40.0f, id * 20.0f, Panel_Help.setupZ);
-			this.upMain.transform.localScale = new Vector3(1.0f - id * 0.1f, 1.0f - id * 0.1f, 1.0f);
+			this.upMain.transform.localPosition = new Vector3(step * 40.0f, step * 20.0f, Panel_Help.setupZ);
+			this.upMain.transform.localScale = new Vector3(1.0f - step * 0.1f, 1.0f - step * 0.1f, 1.0f);
 		}
 	}
 }
@@ -162,7 +162,7 @@ public void EnableWindow(bool onOff)
 	if (onOff)
 	{
 		this.upMain.gameObject.SetActive(onOff);
-		// Opening starts at id 10 on the curve, (400,200) at scale 0.1, so the first Update frame
+		// Opening starts at step 10 on the curve, (400,200) at scale 0.1, so the first Update frame
 		// continues smoothly from fadeCount 9.
 		this.upMain.transform.localPosition = new Vector3(400.0f, 200.0f, Panel_Help.setupZ);
 		this.upMain.transform.localScale = new Vector3(0.1f, 0.1f, 1.0f);
