@@ -50,9 +50,8 @@ public class S_INFO_FBCASESHAREREWARD
 		PKMAKER.make_Long(bBuffer, nMSGIDX_L);
 
 
-        // 4108 is the packet id for this request. Only the bytes up to _nAddPos are sent, not the
-        // whole backing array.
-        GameSocket.WritePacket(4108, bBuffer.array(), bBuffer._nAddPos);
+        // Only the bytes up to _nAddPos are sent, not the whole backing array.
+        GameSocket.WritePacket((int)IK.S_INFO_FBCASESHAREREWARD, bBuffer.array(), bBuffer._nAddPos);
     }
 
 
@@ -161,8 +160,7 @@ public class S_INFO_SAFEBOXINFOREQ
 		PKMAKER.make_Byte(bBuffer, nLANG);
 		PKMAKER.make_String(bBuffer, szGAMECODE);
 
-        // 4111 is the packet id for the safe box info request.
-        GameSocket.WritePacket(4111, bBuffer.array(), bBuffer._nAddPos);
+        GameSocket.WritePacket((int)IK.S_INFO_SAFEBOXINFOREQ, bBuffer.array(), bBuffer._nAddPos);
     }
 
 	
@@ -289,9 +287,9 @@ public class S_INFO_SAFEBOXIOREQ
         PKMAKER.make_Long(bBuffer, nREQGOLD_H);
         PKMAKER.make_Long(bBuffer, nREQGOLD_L);
 
-        // 4113 is the packet id for a gold deposit or withdrawal. The requested amount is split
-        // into high and low halves like the other gold values.
-        GameSocket.WritePacket(4113, bBuffer.array(), bBuffer._nAddPos);
+        // A gold deposit or withdrawal: the requested amount is split into high and low halves
+        // like the other gold values.
+        GameSocket.WritePacket((int)IK.S_INFO_SAFEBOXIOREQ, bBuffer.array(), bBuffer._nAddPos);
     }
 	
 
