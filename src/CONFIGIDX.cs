@@ -27,7 +27,7 @@ public enum CONFIGIDX
     PAYMENT_TYPE,
     FACEBOOKLOGIN_BEFORE,
 	/// <summary>
-	/// Boundary at 21 between the first block of settings and the second; C_MAX ends up as 42, the
+	/// Boundary at 21 between the first block of settings and the second; C_MAX ends up as 43, the
 	/// total slot count.
 	/// </summary>
 	INTTYPE_MAX,

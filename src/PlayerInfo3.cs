@@ -631,7 +631,7 @@ public class PlayerInfo3 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// spJokbo 0 hides the special hand label. Korean always uses the plain animation sprite.
+	/// spJokbo 0 hides the special hand label. English always uses the plain animation sprite.
 	/// spJokbo values other than 1, 3, 5 and 13 keep the previous sprite name.
 	/// </summary>
 	public void  EnableAniEJokbo( bool onOff, int spJokbo)  {
